@@ -1,5 +1,5 @@
 <%@ Page Title="" Language="C#" MasterPageFile="~/Employee/EmpMaster.master" AutoEventWireup="true"
-    CodeFile="EmployeeDeductions.aspx.cs" Inherits="Employee_EmployeeDeductions" %>
+    CodeBehind="EmployeeDeductions.aspx.cs" Inherits="Employee_EmployeeDeductions" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="EmpPlaceHolder" runat="Server">
     <table width="50%" border="1" style="background-color: #b3ffff; border-color: White;

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/Employee/EmpMaster.master" AutoEventWireup="true" CodeFile="EmployeeLoans.aspx.cs" Inherits="EmployeeLoans" Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/Employee/EmpMaster.master" AutoEventWireup="true" CodeBehind="EmployeeLoans.aspx.cs" Inherits="EmployeeLoans" Title="Untitled Page" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="EmpPlaceHolder" Runat="Server">
     <asp:DropDownList ID="ddlMonth" runat="server">
     </asp:DropDownList>

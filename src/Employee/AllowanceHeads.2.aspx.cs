@@ -14,15 +14,6 @@ using NsCommonFunctions;
 
 public partial class Employee_AllowanceHeads : System.Web.UI.Page
 {
-   CAPEmpDAL dalEmpObj=new CAPEmpDAL();
-
-    protected void Page_Load(object sender, EventArgs e)
-    {
-
-        Utility.RegisterTypeForAjax(typeof(Employee_AllowanceHeads));
-        HtmlGenericControl EmpBody = (HtmlGenericControl)Master.FindControl("EmpBody");
-        EmpBody.Attributes.Add("onload", "AllowanceHeadsOnLoad()");
-    }
     [AjaxMethod]
     public string InsertUpdateHeads(string mode, int HeadId, string HeadName, string isAmtOrPercent)
     {
@@ -30,7 +21,7 @@ public partial class Employee_AllowanceHeads : System.Web.UI.Page
         {
             HeadName = General.ToProperCase(HeadName);
             string updCnt = "";
-            updCnt = dalEmpObj.InsertUpdateHeadsMaster(char.Parse(mode), HeadId, HeadName, isAmtOrPercent);
+            updCnt = dalEmpObj.InsertUpdateSalaryHeadsMaster(char.Parse(mode), HeadId, HeadName, isAmtOrPercent);
             return updCnt;
         }
         catch (Exception err)
@@ -46,7 +37,7 @@ public partial class Employee_AllowanceHeads : System.Web.UI.Page
         {
             StringBuilder sb = new StringBuilder();
             DataTable qrySalReader = new DataTable();
-            qrySalReader = dalEmpObj.GetHeadsMaster();
+            qrySalReader = dalEmpObj.GetSalaryHeadsMaster();
             if (qrySalReader != null)
             {
                 if (qrySalReader.Rows.Count > 0)

@@ -1,0 +1,111 @@
+-- The employee module's tables (MariaDB). Loading this file again changes nothing.
+-- Departments, designations and castes are kept by the admin module (not part of this code).
+CREATE TABLE IF NOT EXISTS PayrollDepartments (
+    DepartmentID INT AUTO_INCREMENT PRIMARY KEY,
+    DepartmentName VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Designations (
+    DesignationID INT AUTO_INCREMENT PRIMARY KEY,
+    Designation VARCHAR(100) NOT NULL
+);
+
+-- Categories have ParentId 0; a caste's ParentId is its category.
+CREATE TABLE IF NOT EXISTS Castes (
+    CasteId INT AUTO_INCREMENT PRIMARY KEY,
+    CasteName VARCHAR(100) NOT NULL,
+    ParentId INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS Months (
+    MonthID INT PRIMARY KEY,
+    MonthName VARCHAR(20) NOT NULL
+);
+INSERT IGNORE INTO Months VALUES (1, 'January'), (2, 'February'), (3, 'March'), (4, 'April'), (5, 'May'), (6, 'June'),
+    (7, 'July'), (8, 'August'), (9, 'September'), (10, 'October'), (11, 'November'), (12, 'December');
+
+-- EmployeeType: T teaching, N non-teaching. Active 0: deleted (resigned).
+CREATE TABLE IF NOT EXISTS Employees (
+    EmployeeID INT AUTO_INCREMENT PRIMARY KEY,
+    EmployeeCode VARCHAR(20) NOT NULL UNIQUE,
+    EmployeeType CHAR(1) NOT NULL DEFAULT 'T',
+    EmployeeName VARCHAR(100) NOT NULL,
+    ShortName VARCHAR(50),
+    DesignationID INT,
+    DepartmentID INT,
+    Gender CHAR(1),
+    DOB DATE,
+    DOJ DATE,
+    CorrespondenceAddress VARCHAR(500),
+    PhotoExt VARCHAR(10),
+    LandLinePhone VARCHAR(20),
+    CellPhone VARCHAR(20),
+    EmailID VARCHAR(100),
+    Certificates VARCHAR(500),
+    DeviceId VARCHAR(20),
+    MartialStatus CHAR(1),
+    DOM VARCHAR(5),
+    BankName VARCHAR(100),
+    AccountNo VARCHAR(30),
+    PFNo VARCHAR(30),
+    PAN VARCHAR(20),
+    AdharCardNo VARCHAR(20),
+    IFSCCode VARCHAR(20),
+    RTGSNo VARCHAR(30),
+    shiftid INT,
+    sscboard VARCHAR(100),
+    sscyop INT,
+    sscpercent DOUBLE,
+    interboard VARCHAR(100),
+    interyop INT,
+    interpercent DOUBLE,
+    Religion VARCHAR(50),
+    CategoryId INT,
+    CasteId INT,
+    Appointment VARCHAR(50),
+    AppointmentType VARCHAR(50),
+    FacultyType VARCHAR(50),
+    Payscale VARCHAR(50),
+    SalaryMode VARCHAR(50),
+    bloodgroup VARCHAR(5),
+    emergencyno VARCHAR(20),
+    ResignationDate DATE,
+    Active TINYINT NOT NULL DEFAULT 1
+);
+
+CREATE TABLE IF NOT EXISTS Allowances (
+    AllowanceId INT AUTO_INCREMENT PRIMARY KEY,
+    AllowanceName VARCHAR(100) NOT NULL
+);
+
+-- Type: A amount, P percent on basic. Heads 1-4 are fixed.
+CREATE TABLE IF NOT EXISTS SalaryHeadsMaster (
+    HeadId INT AUTO_INCREMENT PRIMARY KEY,
+    HeadName VARCHAR(100) NOT NULL,
+    Type CHAR(1) NOT NULL DEFAULT 'A'
+);
+INSERT IGNORE INTO SalaryHeadsMaster VALUES (1, 'Basic', 'A'), (2, 'Dearness Allowance', 'P'), (3, 'House Rent Allowance', 'P'), (4, 'City Compensatory Allowance', 'A');
+
+CREATE TABLE IF NOT EXISTS DesignationSalaryHeads (
+    DesignationID INT NOT NULL,
+    HeadId INT NOT NULL,
+    Amount DOUBLE NOT NULL,
+    PRIMARY KEY (DesignationID, HeadId),
+    FOREIGN KEY (HeadId) REFERENCES SalaryHeadsMaster (HeadId) ON DELETE CASCADE
+);
+
+CREATE TABLE IF NOT EXISTS EmployeeSalaryHeads (
+    EmployeeId INT NOT NULL,
+    SalaryHeadId INT NOT NULL,
+    Amount DOUBLE NOT NULL,
+    PRIMARY KEY (EmployeeId, SalaryHeadId),
+    FOREIGN KEY (SalaryHeadId) REFERENCES SalaryHeadsMaster (HeadId) ON DELETE CASCADE
+);
+
+-- Type: A amount, P percent on earned basic. Heads 1-3 are set on the criteria master screen.
+CREATE TABLE IF NOT EXISTS DeductionHeads (
+    DeductionId INT AUTO_INCREMENT PRIMARY KEY,
+    DeductionHead VARCHAR(100) NOT NULL,
+    Type CHAR(1) NOT NULL DEFAULT 'A'
+);
+INSERT IGNORE INTO DeductionHeads VALUES (1, 'Provident Fund', 'P'), (2, 'Employees State Insurance', 'P'), (3, 'Professional Tax', 'P');

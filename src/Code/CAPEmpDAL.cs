@@ -1,0 +1,157 @@
+using System.Configuration;
+using System.Data;
+using MySqlConnector;
+
+namespace NsCAPDAL
+{
+    /// <summary>
+    /// The employee module's data. Modes are the pages' chars: 'I' insert, 'U' update, 'D' delete;
+    /// each save returns the message the page shows.
+    /// </summary>
+    public class CAPEmpDAL
+    {
+        /// <summary>
+        /// Runs the SQL with the values as @p0, @p1, ... and returns every result set.
+        /// </summary>
+        internal static DataSet Fill(string sql, params object[] values)
+        {
+            DataSet ds = new DataSet();
+            using (MySqlConnection con = new MySqlConnection(ConfigurationManager.AppSettings["connectionstring"]))
+            {
+                new MySqlDataAdapter(Command(sql, con, values)).Fill(ds);
+            }
+            return ds;
+        }
+
+        /// <summary>
+        /// Runs the SQL with the values as @p0, @p1, ... and returns the rows it changed.
+        /// </summary>
+        internal static int Execute(string sql, params object[] values)
+        {
+            using (MySqlConnection con = new MySqlConnection(ConfigurationManager.AppSettings["connectionstring"]))
+            {
+                con.Open();
+                return Command(sql, con, values).ExecuteNonQuery();
+            }
+        }
+
+        private static MySqlCommand Command(string sql, MySqlConnection con, object[] values)
+        {
+            MySqlCommand cmd = new MySqlCommand(sql, con);
+            for (int i = 0; i < values.Length; i++)
+            {
+                cmd.Parameters.AddWithValue("@p" + i, values[i]);
+            }
+            return cmd;
+        }
+
+        private static string Saved(char mode, string what)
+        {
+            return what + (mode == 'I' ? " added" : mode == 'U' ? " updated" : " deleted");
+        }
+
+        #region Heads
+
+        public DataTable GetAllowances()
+        {
+            return Fill("SELECT AllowanceId, AllowanceName FROM Allowances ORDER BY AllowanceId").Tables[0];
+        }
+
+        public string InsertUpdateAllowancesHead(char mode, int allowanceId, string alwHead)
+        {
+            if (mode == 'I')
+                Execute("INSERT INTO Allowances (AllowanceName) VALUES (@p0)", alwHead);
+            else if (mode == 'U')
+                Execute("UPDATE Allowances SET AllowanceName = @p1 WHERE AllowanceId = @p0", allowanceId, alwHead);
+            else
+                Execute("DELETE FROM Allowances WHERE AllowanceId = @p0", allowanceId);
+            return Saved(mode, "Allowance head");
+        }
+
+        public DataTable GetSalaryHeadsMaster()
+        {
+            return Fill("SELECT HeadId, HeadName, Type FROM SalaryHeadsMaster ORDER BY HeadId").Tables[0];
+        }
+
+        /// <summary>
+        /// Heads 1-4 are the fixed salary heads and can't be deleted.
+        /// </summary>
+        public string InsertUpdateSalaryHeadsMaster(char mode, int HeadId, string HeadName, string isAmtOrPercent)
+        {
+            if (mode == 'I')
+                Execute("INSERT INTO SalaryHeadsMaster (HeadName, Type) VALUES (@p0, @p1)", HeadName, isAmtOrPercent);
+            else if (mode == 'U')
+                Execute("UPDATE SalaryHeadsMaster SET HeadName = @p1, Type = @p2 WHERE HeadId = @p0", HeadId, HeadName, isAmtOrPercent);
+            else if (HeadId <= 4)
+                return "This salary head can't be deleted";
+            else
+                Execute("DELETE FROM SalaryHeadsMaster WHERE HeadId = @p0", HeadId);
+            return Saved(mode, "Salary head");
+        }
+
+        public string DeleteSalaryHead(int salHeadid)
+        {
+            return InsertUpdateSalaryHeadsMaster('D', salHeadid, "", "");
+        }
+
+        /// <summary>
+        /// Tables[0]: the deduction heads, all of them for 0, else the one with that id.
+        /// </summary>
+        public DataSet GetDeductionHeads(int deductionId)
+        {
+            return Fill("SELECT DeductionId, DeductionHead, Type FROM DeductionHeads WHERE @p0 = 0 OR DeductionId = @p0 ORDER BY DeductionId", deductionId);
+        }
+
+        /// <summary>
+        /// Heads 1-3 are set on the criteria master screen: fixed here.
+        /// </summary>
+        public string InsertUpdateDeductionHead(char mode, int DeductionId, string DeductionHead, string isAmtOrPer)
+        {
+            if (mode != 'I' && DeductionId <= 3)
+                return "This deduction head is set on the criteria master screen";
+            if (mode == 'I')
+                Execute("INSERT INTO DeductionHeads (DeductionHead, Type) VALUES (@p0, @p1)", DeductionHead, isAmtOrPer);
+            else if (mode == 'U')
+                Execute("UPDATE DeductionHeads SET DeductionHead = @p1, Type = @p2 WHERE DeductionId = @p0", DeductionId, DeductionHead, isAmtOrPer);
+            else
+                Execute("DELETE FROM DeductionHeads WHERE DeductionId = @p0", DeductionId);
+            return Saved(mode, "Deduction head");
+        }
+
+        #endregion Heads
+
+        #region Designation salary heads
+
+        public DataTable getEmployeesByDesignation(int desigId)
+        {
+            return Fill("SELECT EmployeeID AS EmployeeId FROM Employees WHERE DesignationID = @p0 AND Active = 1", desigId).Tables[0];
+        }
+
+        /// <summary>
+        /// Tables[0]: every salary head; Tables[1]: the heads and amounts mapped to the designation.
+        /// </summary>
+        public DataSet GetSalaryHeads(int desigId)
+        {
+            return Fill("SELECT HeadId, HeadName FROM SalaryHeadsMaster ORDER BY HeadId; SELECT HeadId, Amount FROM DesignationSalaryHeads WHERE DesignationID = @p0", desigId);
+        }
+
+        /// <summary>
+        /// Replaces the designation's heads and those of each of its employees.
+        /// </summary>
+        public string InsertUpdateSalaryHeads(DataTable dtHds, DataTable dtSalHd, int DesigId)
+        {
+            Execute("DELETE FROM DesignationSalaryHeads WHERE DesignationID = @p0; DELETE FROM EmployeeSalaryHeads WHERE EmployeeId IN (SELECT EmployeeID FROM Employees WHERE DesignationID = @p0)", DesigId);
+            foreach (DataRow dr in dtHds.Rows)
+            {
+                Execute("INSERT INTO DesignationSalaryHeads (HeadId, DesignationID, Amount) VALUES (@p0, @p1, @p2)", dr["HeadId"], dr["DesignationID"], dr["Amount"]);
+            }
+            foreach (DataRow dr in dtSalHd.Rows)
+            {
+                Execute("INSERT INTO EmployeeSalaryHeads (EmployeeId, SalaryHeadId, Amount) VALUES (@p0, @p1, @p2)", dr["EmployeeId"], dr["SalaryHeadId"], dr["Amount"]);
+            }
+            return "Salary heads saved";
+        }
+
+        #endregion Designation salary heads
+    }
+}

@@ -1,0 +1,4 @@
+public partial class Employee_SalaryHeads
+{
+    protected global::System.Web.UI.WebControls.DropDownList ddlDesignation;
+}
