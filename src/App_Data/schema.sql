@@ -109,3 +109,30 @@ CREATE TABLE IF NOT EXISTS DeductionHeads (
     Type CHAR(1) NOT NULL DEFAULT 'A'
 );
 INSERT IGNORE INTO DeductionHeads VALUES (1, 'Provident Fund', 'P'), (2, 'Employees State Insurance', 'P'), (3, 'Professional Tax', 'P');
+
+-- MonthName: MM-yyyy.
+CREATE TABLE IF NOT EXISTS EmployeeAllowances (
+    EmployeeID INT NOT NULL,
+    AllowanceID INT NOT NULL,
+    Amount BIGINT NOT NULL,
+    MonthName VARCHAR(7) NOT NULL,
+    PRIMARY KEY (EmployeeID, AllowanceID, MonthName),
+    FOREIGN KEY (AllowanceID) REFERENCES Allowances (AllowanceId) ON DELETE CASCADE
+);
+
+-- StartMonth and EndMonth are set for deductions that run between two months.
+CREATE TABLE IF NOT EXISTS EmployeeDeductions (
+    EmployeeId INT NOT NULL,
+    DeductionId INT NOT NULL,
+    Amount DOUBLE,
+    `Percent` DECIMAL(6, 2),
+    StartMonth VARCHAR(10),
+    EndMonth VARCHAR(10),
+    PRIMARY KEY (EmployeeId, DeductionId),
+    FOREIGN KEY (DeductionId) REFERENCES DeductionHeads (DeductionId) ON DELETE CASCADE
+);
+
+CREATE TABLE IF NOT EXISTS EmployeeRelaxDays (
+    EmployeeId INT PRIMARY KEY,
+    RelaxDays DOUBLE NOT NULL
+);

@@ -153,5 +153,97 @@ namespace NsCAPDAL
         }
 
         #endregion Designation salary heads
+
+        #region Employee allowances, deductions and relax days
+
+        /// <summary>
+        /// The active employees of a department (0: all) who are teaching ('T') or not ('N').
+        /// </summary>
+        public DataTable GetEmployeeList(int deptId, char TOrN)
+        {
+            return Fill("SELECT EmployeeID AS EmployeeId, EmployeeCode, EmployeeName FROM Employees WHERE Active = 1 AND EmployeeType = @p1 AND (@p0 = 0 OR DepartmentID = @p0) ORDER BY EmployeeName", deptId, TOrN.ToString()).Tables[0];
+        }
+
+        /// <summary>
+        /// The employee's allowances for the month that monname (MM-yyyy) names.
+        /// </summary>
+        public DataTable GetAllowancesByEmployee(int id, string monname)
+        {
+            return Fill("SELECT AllowanceID AS AllowanceId, Amount FROM EmployeeAllowances WHERE EmployeeID = @p0 AND MonthName = @p1", id, monname).Tables[0];
+        }
+
+        /// <summary>
+        /// Replaces the employee's allowances for the month of the rows.
+        /// </summary>
+        public string InsertEmployeeAllowances(DataTable dt)
+        {
+            if (dt.Rows.Count == 0)
+                return "Choose the allowances to save";
+            Execute("DELETE FROM EmployeeAllowances WHERE EmployeeID = @p0 AND MonthName = @p1", dt.Rows[0]["EmployeeID"], dt.Rows[0]["MonthName"]);
+            foreach (DataRow dr in dt.Rows)
+            {
+                Execute("INSERT INTO EmployeeAllowances (EmployeeID, AllowanceID, Amount, MonthName) VALUES (@p0, @p1, @p2, @p3)", dr["EmployeeID"], dr["AllowanceID"], dr["Amount"], dr["MonthName"]);
+            }
+            return "Allowances saved";
+        }
+
+        /// <summary>
+        /// Tables: the employees, the deduction heads, the employees' deductions, and the heads left
+        /// out of the grid: those with deductions that run between a start and an end month.
+        /// </summary>
+        public DataSet GetDeductionHeadsByDept(int DeptId, string TorN)
+        {
+            string employees = "SELECT EmployeeID FROM Employees WHERE Active = 1 AND EmployeeType = @p1 AND (@p0 = 0 OR DepartmentID = @p0)";
+            return Fill("SELECT EmployeeID AS EmployeeId, EmployeeCode, EmployeeName FROM Employees WHERE EmployeeID IN (" + employees + ") ORDER BY EmployeeCode;"
+                + " SELECT DeductionId, DeductionHead, Type FROM DeductionHeads ORDER BY DeductionId;"
+                + " SELECT EmployeeId, DeductionId, Amount, `Percent` FROM EmployeeDeductions WHERE EmployeeId IN (" + employees + ");"
+                + " SELECT DISTINCT DeductionId AS deductionid FROM EmployeeDeductions WHERE StartMonth IS NOT NULL", DeptId, TorN);
+        }
+
+        /// <summary>
+        /// Replaces the amounts and percents of the listed employees (ids with a trailing comma).
+        /// </summary>
+        public string InsertEmployeeDeductions(string strEmpIds, DataTable dt)
+        {
+            Execute("DELETE FROM EmployeeDeductions WHERE FIND_IN_SET(EmployeeId, @p0) AND StartMonth IS NULL", strEmpIds);
+            foreach (DataRow dr in dt.Rows)
+            {
+                Execute("INSERT INTO EmployeeDeductions (EmployeeId, DeductionId, Amount, `Percent`) VALUES (@p0, @p1, @p2, @p3)", dr["EmployeeId"], dr["DeductionId"], dr["Amount"], dr["Percent"]);
+            }
+            return "Deductions saved";
+        }
+
+        /// <summary>
+        /// Saves one employee's deductions with the months they start and end.
+        /// </summary>
+        public string InsertEmployeeDeductions(DataTable dt)
+        {
+            foreach (DataRow dr in dt.Rows)
+            {
+                Execute("REPLACE INTO EmployeeDeductions (EmployeeId, DeductionId, Amount, StartMonth, EndMonth) VALUES (@p0, @p1, @p2, @p3, @p4)", dr["EmployeeId"], dr["DeductionID"], dr["Amount"], dr["StartMonth"], dr["EndMonth"]);
+            }
+            return "Deductions saved";
+        }
+
+        public DataTable GetEmployeesRelaxDaysByDepartment(int deptId, char TOrN)
+        {
+            return Fill("SELECT e.EmployeeID AS EmployeeId, e.EmployeeName, e.EmployeeCode, IFNULL(r.RelaxDays, 0) AS RelaxDays FROM Employees e LEFT JOIN EmployeeRelaxDays r ON r.EmployeeId = e.EmployeeID"
+                + " WHERE e.Active = 1 AND e.EmployeeType = @p1 AND (@p0 = 0 OR e.DepartmentID = @p0) ORDER BY e.EmployeeName", deptId, TOrN.ToString()).Tables[0];
+        }
+
+        /// <summary>
+        /// Replaces the relax days of the listed employees.
+        /// </summary>
+        public string SaveEmployeesRelaxDays(string strEmpIds, DataTable dt)
+        {
+            Execute("DELETE FROM EmployeeRelaxDays WHERE FIND_IN_SET(EmployeeId, @p0)", strEmpIds);
+            foreach (DataRow dr in dt.Rows)
+            {
+                Execute("INSERT INTO EmployeeRelaxDays (EmployeeId, RelaxDays) VALUES (@p0, @p1)", dr["EmployeeId"], dr["RelaxDays"]);
+            }
+            return "Relax days saved";
+        }
+
+        #endregion Employee allowances, deductions and relax days
     }
 }

@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
+using Ajax;
 
 public partial class Employee_frmRelaxDaysForSalDeduction : System.Web.UI.Page
 {
@@ -46,7 +47,12 @@ public partial class Employee_frmRelaxDaysForSalDeduction : System.Web.UI.Page
     {
         // Filled only on first request; postbacks keep the items through view state.
         if (!IsPostBack)
+        {
             FillDepartments();
+            ddlDepartments.Items[0].Value = "0";
+            Utility.RegisterTypeForAjax(typeof(Employee_frmRelaxDaysForSalDeduction));
+            ddlDepartments.Attributes.Add("onchange", "getEmps(this)");
+        }
     }
     private void FillDepartments()
     {

@@ -12,17 +12,6 @@ using System.Text;
 
 public partial class Employee_frmRelaxDaysForSalDeduction : System.Web.UI.Page
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        CAPAdminDAL dalAdminObj = new CAPAdminDAL();
-        dalAdminObj.FillDepartments(ddlDepartments);
-        ddlDepartments.Items[0].Value = "0";
-        if (!IsPostBack)
-        {
-            Utility.RegisterTypeForAjax(typeof(Employee_frmRelaxDaysForSalDeduction));
-            ddlDepartments.Attributes.Add("onchange", "getEmps(this)");
-        }
-    }
     [AjaxMethod()]
     public string getEmployees(int deptId,string TOrN)
     {

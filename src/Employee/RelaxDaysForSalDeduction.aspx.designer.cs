@@ -1,0 +1,4 @@
+public partial class Employee_frmRelaxDaysForSalDeduction
+{
+    protected global::System.Web.UI.WebControls.DropDownList ddlDepartments;
+}
