@@ -136,3 +136,24 @@ CREATE TABLE IF NOT EXISTS EmployeeRelaxDays (
     EmployeeId INT PRIMARY KEY,
     RelaxDays DOUBLE NOT NULL
 );
+
+-- RecoveryFrom: M/yyyy; PaySlipDate: the first day of that month, whose pay slip first recovers the loan.
+CREATE TABLE IF NOT EXISTS EmployeeLoans (
+    LoanId INT AUTO_INCREMENT PRIMARY KEY,
+    EmployeeId INT NOT NULL,
+    LoanAmount INT NOT NULL,
+    InterestRate FLOAT NOT NULL,
+    LoanDate DATE NOT NULL,
+    LoanPurpose VARCHAR(200),
+    EMI INT NOT NULL,
+    RecoveryFrom VARCHAR(7) NOT NULL,
+    NoOfEMIs INT NOT NULL,
+    PaySlipDate DATE NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS EmployeeIncrements (
+    SerialNo INT AUTO_INCREMENT PRIMARY KEY,
+    EmployeeID INT NOT NULL,
+    MonthAndYear DATE NOT NULL,
+    IncrementAmount INT NOT NULL
+);

@@ -245,5 +245,57 @@ namespace NsCAPDAL
         }
 
         #endregion Employee allowances, deductions and relax days
+
+        #region Loans and increments
+
+        /// <summary>
+        /// Loan id 0 adds a loan. recoFrom is the month (M/yyyy) whose pay slip first recovers it.
+        /// </summary>
+        public string InsertUpdateLoan(int loanId, int empId, int loanAmt, float intrRate, string loanDate, string Purpose, int EMI, string recoFrom, int NoOfEMIs)
+        {
+            string values = "LoanAmount = @p2, InterestRate = @p3, LoanDate = @p4, LoanPurpose = @p5, EMI = @p6, RecoveryFrom = @p7, NoOfEMIs = @p8, PaySlipDate = STR_TO_DATE(CONCAT('1/', @p7), '%d/%m/%Y')";
+            if (loanId == 0)
+                Execute("INSERT INTO EmployeeLoans SET EmployeeId = @p1, " + values, loanId, empId, loanAmt, intrRate, loanDate, Purpose, EMI, recoFrom, NoOfEMIs);
+            else
+                Execute("UPDATE EmployeeLoans SET " + values + " WHERE LoanId = @p0", loanId, empId, loanAmt, intrRate, loanDate, Purpose, EMI, recoFrom, NoOfEMIs);
+            return loanId == 0 ? "Loan added" : "Loan updated";
+        }
+
+        public DataTable GetLoansList(int empId)
+        {
+            return Fill("SELECT LoanId, LoanAmount, InterestRate, DATE_FORMAT(LoanDate, '%d/%m/%Y') AS LoanDate, LoanPurpose, EMI, RecoveryFrom, NoOfEMIs FROM EmployeeLoans WHERE EmployeeId = @p0 ORDER BY LoanId", empId).Tables[0];
+        }
+
+        /// <summary>
+        /// A first row for the employee (serialno 0), then a row per increment; none for an unknown code.
+        /// </summary>
+        public DataTable GetEmployeeIncrements(string empcode)
+        {
+            return Fill("SELECT e.EmployeeID AS empid, e.EmployeeName AS empname, d.DepartmentName AS department, g.Designation AS designation, DATE_FORMAT(e.DOJ, '%d/%m/%Y') AS doj,"
+                + " 0 AS serialno, NULL AS monthandyear, NULL AS incrementamount FROM Employees e LEFT JOIN PayrollDepartments d ON d.DepartmentID = e.DepartmentID"
+                + " LEFT JOIN Designations g ON g.DesignationID = e.DesignationID WHERE e.EmployeeCode = @p0"
+                + " UNION ALL SELECT i.EmployeeID, NULL, NULL, NULL, NULL, i.SerialNo, i.MonthAndYear, i.IncrementAmount FROM EmployeeIncrements i"
+                + " JOIN Employees e ON e.EmployeeID = i.EmployeeID WHERE e.EmployeeCode = @p0 ORDER BY serialno, monthandyear", empcode).Tables[0];
+        }
+
+        /// <summary>
+        /// Serial 0 adds an increment.
+        /// </summary>
+        public string InsertUpdateEmployeeIncrement(int serialno, int employeeid, string monthyear, int amount)
+        {
+            if (serialno == 0)
+                Execute("INSERT INTO EmployeeIncrements (EmployeeID, MonthAndYear, IncrementAmount) VALUES (@p1, @p2, @p3)", serialno, employeeid, monthyear, amount);
+            else
+                Execute("UPDATE EmployeeIncrements SET MonthAndYear = @p2, IncrementAmount = @p3 WHERE SerialNo = @p0 AND EmployeeID = @p1", serialno, employeeid, monthyear, amount);
+            return serialno == 0 ? "Increment added" : "Increment updated";
+        }
+
+        public string DeleteEmployeeIncrement(int serialno)
+        {
+            Execute("DELETE FROM EmployeeIncrements WHERE SerialNo = @p0", serialno);
+            return "Increment deleted";
+        }
+
+        #endregion Loans and increments
     }
 }

@@ -17,30 +17,13 @@ public partial class EmployeeLoans : System.Web.UI.Page
     {
        
         Utility.RegisterTypeForAjax(typeof(EmployeeLoans));
+        // Lists are built once; view state carries them across postbacks.
         if (!IsPostBack)
         {
-        CAPAdminDAL dalAdmin = new CAPAdminDAL();
-            dalAdmin.FillDepartments(ddlDepartments);
+            FillMonths();
+            FillYears();
+            FillDepartments();
             ddlDepartments.Items[0].Value = "0";
-            ddlMonth.DataSource = General.MonthsList();
-            ddlMonth.DataBind();
-            ddlMonth.Items[0].Value = "0";
-            for (int i = 1; i < ddlMonth.Items.Count; i++)
-            {
-                if (i > 0 && i < 10)
-                {
-                    ddlMonth.Items[i].Value = "0" + i;
-                }
-                else
-                {
-                    ddlMonth.Items[i].Value = i.ToString();
-                }
-            }
-            int currentYear = General.ConvertUTCTimeToIndianTime().Year;
-            ddlYear.Items.Add(new ListItem(currentYear.ToString(), currentYear.ToString().Substring(2,2)));
-            currentYear--;
-            ddlYear.Items.Add(new ListItem(currentYear.ToString(), currentYear.ToString().Substring(2, 2)));
-            ddlYear.Items.Insert(0, new ListItem("Year", "0"));
 
             ddlDepartments.Attributes.Add("onchange", "getEmployee()");
             HtmlGenericControl EmpBody = (HtmlGenericControl)Master.FindControl("EmpBody");

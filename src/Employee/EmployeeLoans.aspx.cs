@@ -36,16 +36,6 @@ public partial class EmployeeLoans : System.Web.UI.Page
             }
         }
     }
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        // Lists are built once; view state carries them across postbacks.
-        if (!IsPostBack)
-        {
-            FillMonths();
-            FillYears();
-            FillDepartments();
-        }
-    }
     private void FillMonths()
     {
         DB.ReturnDataReader("Select MonthID, MonthName From Months");
@@ -58,10 +48,10 @@ public partial class EmployeeLoans : System.Web.UI.Page
     }
     private void FillYears()
     {
-        // MAX gives NULL when EmployeeLoans has no rows, and Convert.ToInt32 then throws.
+        // With no loans yet, the years count down from the current one.
         DB.ReturnDataReader("Select Max(Year(PaySlipDate)) From EmployeeLoans");
         DB.DReader.Read();
-        int intCount = Convert.ToInt32(DB.DReader[0]);
+        int intCount = DB.DReader[0] == DBNull.Value ? General.ConvertUTCTimeToIndianTime().Year : Convert.ToInt32(DB.DReader[0]);
         int i = 0;
         ListItem liYear = new ListItem();
         liYear.Value = "0";
