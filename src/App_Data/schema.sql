@@ -157,3 +157,66 @@ CREATE TABLE IF NOT EXISTS EmployeeIncrements (
     MonthAndYear DATE NOT NULL,
     IncrementAmount INT NOT NULL
 );
+
+-- QualType: U degree, P post-graduation, O other.
+CREATE TABLE IF NOT EXISTS EmployeeQualifications (
+    EmployeeID INT NOT NULL,
+    QualType CHAR(1) NOT NULL,
+    SlNo INT NOT NULL,
+    Qualification VARCHAR(100),
+    Specialisation VARCHAR(100),
+    YOP INT,
+    Percentage VARCHAR(10),
+    Grade VARCHAR(10),
+    Remarks VARCHAR(200),
+    KEY (EmployeeID)
+);
+
+-- Remarks: the institute.
+CREATE TABLE IF NOT EXISTS EmployeeExperience (
+    EmployeeID INT NOT NULL,
+    serialno INT NOT NULL,
+    Experience DOUBLE,
+    SubjectsHandled VARCHAR(200),
+    Remarks VARCHAR(200),
+    TeachingExperience DOUBLE,
+    ResearchExperience DOUBLE,
+    salary DOUBLE,
+    payscale VARCHAR(50),
+    designation VARCHAR(100),
+    periodfrom DATE,
+    periodto DATE,
+    PRIMARY KEY (EmployeeID, serialno)
+);
+
+-- relation: F father, M mother, H husband, W wife, S son, D daughter, O other.
+CREATE TABLE IF NOT EXISTS EmployeeFamily (
+    EmployeeID INT NOT NULL,
+    serialno INT NOT NULL,
+    membername VARCHAR(100) NOT NULL,
+    relation CHAR(1) NOT NULL,
+    age DOUBLE,
+    insurancename VARCHAR(100),
+    insuranceno VARCHAR(50),
+    aadhar VARCHAR(20),
+    dob DATE,
+    PRIMARY KEY (EmployeeID, serialno)
+);
+
+-- The documents an employee hands in on joining.
+CREATE TABLE IF NOT EXISTS CheckList (
+    CheckListId INT AUTO_INCREMENT PRIMARY KEY,
+    CheckListName VARCHAR(100) NOT NULL
+);
+INSERT IGNORE INTO CheckList VALUES (1, 'SSC Certificate'), (2, 'Intermediate Certificate'), (3, 'Degree Certificate'), (4, 'Post Graduation Certificate'),
+    (5, 'Experience Certificate'), (6, 'Relieving Letter'), (7, 'Aadhar Card'), (8, 'PAN Card'), (9, 'Photographs');
+
+-- Type: O original, C copy.
+CREATE TABLE IF NOT EXISTS EmployeeCheckList (
+    EmployeeId INT NOT NULL,
+    CheckListId INT NOT NULL,
+    SubmittedDate DATE,
+    Type CHAR(1),
+    FileName VARCHAR(200),
+    PRIMARY KEY (EmployeeId, CheckListId)
+);

@@ -1,3 +1,4 @@
+using System;
 using System.Configuration;
 using System.Data;
 using MySqlConnector;
@@ -297,5 +298,153 @@ namespace NsCAPDAL
         }
 
         #endregion Loans and increments
+
+        #region Employee master
+
+        private const string EmployeeColumns = "EmployeeType = @p1, EmployeeName = @p2, ShortName = @p3, DesignationID = @p4, DepartmentID = @p5, Gender = @p6, DOB = @p7, DOJ = @p8,"
+            + " CorrespondenceAddress = @p9, PhotoExt = @p10, LandLinePhone = @p11, CellPhone = @p12, EmailID = @p13, EmployeeCode = @p14, Certificates = @p15, DeviceId = @p16,"
+            + " MartialStatus = @p17, DOM = @p18, BankName = @p19, AccountNo = @p20, PFNo = @p21, PAN = @p22, AdharCardNo = @p23, IFSCCode = @p24, RTGSNo = @p25, shiftid = @p26";
+
+        /// <summary>
+        /// Tables: the employee (DOB dd/MM/yyyy, DOM dd/MM), the degree, the PG and the other
+        /// qualifications, the experience and the other details.
+        /// </summary>
+        public DataSet GetEmployeeDetails(string code)
+        {
+            return Fill("SELECT EmployeeID, EmployeeCode, EmployeeName, ShortName, Gender, shiftid, DATE_FORMAT(DOB, '%d/%m/%Y') AS DOB, DOM, MartialStatus, PAN, BankName, AccountNo,"
+                + " PFNo, AdharCardNo, IFSCCode, RTGSNo, DATE_FORMAT(DOJ, '%d/%m/%Y') AS DOJ, DesignationID, DepartmentID, CorrespondenceAddress, LandLinePhone, CellPhone, EmailID,"
+                + " Certificates, DeviceId, sscboard, sscyop, sscpercent, interboard, interyop, interpercent FROM Employees WHERE EmployeeCode = @p0;"
+                + " SELECT q.Qualification AS DegreeQualification, q.Specialisation AS Branch, q.YOP, q.Percentage, q.Remarks FROM EmployeeQualifications q JOIN Employees e ON e.EmployeeID = q.EmployeeID WHERE e.EmployeeCode = @p0 AND q.QualType = 'U';"
+                + " SELECT q.SlNo, q.Qualification, q.Specialisation, q.YOP, q.Percentage, q.Grade, q.Remarks FROM EmployeeQualifications q JOIN Employees e ON e.EmployeeID = q.EmployeeID WHERE e.EmployeeCode = @p0 AND q.QualType = 'P' ORDER BY q.SlNo;"
+                + " SELECT q.SlNo, q.Qualification, q.Specialisation, q.YOP, q.Percentage, q.Grade, q.Remarks FROM EmployeeQualifications q JOIN Employees e ON e.EmployeeID = q.EmployeeID WHERE e.EmployeeCode = @p0 AND q.QualType = 'O' ORDER BY q.SlNo;"
+                + " SELECT x.* FROM EmployeeExperience x JOIN Employees e ON e.EmployeeID = x.EmployeeID WHERE e.EmployeeCode = @p0 ORDER BY x.serialno;"
+                + " SELECT Religion, CategoryId AS categoryid, CasteId AS casteid, Appointment, AppointmentType, FacultyType, Payscale, SalaryMode, bloodgroup, emergencyno FROM Employees WHERE EmployeeCode = @p0", code);
+        }
+
+        /// <summary>
+        /// Employee id 0 adds the employee and hands its id back through newEmpID. "" on success, else the message.
+        /// </summary>
+        public string InsertUpdateEmployee(int empID, char emptype, string empName, string shortName, int designation, int department, char gender, string DOB, string DOJ, string address, string photoExt, string landline, string mobile, string email, ref int newEmpID, string EmpCode, string Certificates, string deviceId, string MaritialStatus, string DOM, string BankName, string BankAcNo, string PfNo, string PanNo, string adharCardNo, string ifscCode, string rtgsNo, int shiftid)
+        {
+            object[] values = { empID, emptype.ToString(), empName, shortName, designation, department, gender.ToString(), DOB, DOJ, address, photoExt, landline, mobile, email, EmpCode, Certificates, deviceId, MaritialStatus, DOM, BankName, BankAcNo, PfNo, PanNo, adharCardNo, ifscCode, rtgsNo, shiftid };
+            try
+            {
+                if (empID == 0)
+                    newEmpID = Convert.ToInt32(Fill("INSERT INTO Employees SET " + EmployeeColumns + "; SELECT LAST_INSERT_ID()", values).Tables[0].Rows[0][0]);
+                else
+                    Execute("UPDATE Employees SET " + EmployeeColumns + " WHERE EmployeeID = @p0", values);
+            }
+            catch (MySqlException ex) when (ex.ErrorCode == MySqlErrorCode.DuplicateKeyEntry)
+            {
+                return "Employee code " + EmpCode + " is already given to another employee";
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// Saves the school and intermediate details and replaces the degree, PG and other qualifications.
+        /// </summary>
+        public string UpdateEmployeeQualifications(int empID, string DegreeQual, string DegreeBranch, int DegreeYOP, double DegreePercent, string DegreeRemarks, DataTable dtPG, string sscboard, int sscyop, double sscpercent, string interboard, int interyop, double interpercent, DataTable dtOther)
+        {
+            Execute("UPDATE Employees SET sscboard = @p1, sscyop = @p2, sscpercent = @p3, interboard = @p4, interyop = @p5, interpercent = @p6 WHERE EmployeeID = @p0;"
+                + " DELETE FROM EmployeeQualifications WHERE EmployeeID = @p0;"
+                + " INSERT INTO EmployeeQualifications (EmployeeID, QualType, SlNo, Qualification, Specialisation, YOP, Percentage, Remarks) VALUES (@p0, 'U', 1, @p7, @p8, @p9, @p10, @p11)",
+                empID, sscboard, sscyop, sscpercent, interboard, interyop, interpercent, DegreeQual, DegreeBranch, DegreeYOP, DegreePercent, DegreeRemarks);
+            foreach (DataRow dr in dtPG.Rows)
+            {
+                SaveQualification('P', dr);
+            }
+            foreach (DataRow dr in dtOther.Rows)
+            {
+                SaveQualification('O', dr);
+            }
+            return "";
+        }
+
+        private static void SaveQualification(char type, DataRow dr)
+        {
+            Execute("INSERT INTO EmployeeQualifications (EmployeeID, QualType, SlNo, Qualification, Specialisation, YOP, Percentage, Grade, Remarks) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8)",
+                dr["EmployeeID"], type.ToString(), dr["SlNo"], dr["Qualification"], dr["Specialisation"], dr["YOP"], dr["Percentage"], dr["Grade"], dr["Remarks"]);
+        }
+
+        /// <summary>
+        /// Serial 0 adds the rows as new serial numbers; otherwise the rows replace that serial number.
+        /// </summary>
+        public string UpdateEmployeeExperience(int empId, DataTable dtexp, int serialno)
+        {
+            foreach (DataRow dr in dtexp.Rows)
+            {
+                int serial = serialno > 0 ? serialno : NextSerial("EmployeeExperience", empId);
+                Execute("REPLACE INTO EmployeeExperience (EmployeeID, serialno, Experience, SubjectsHandled, Remarks, TeachingExperience, ResearchExperience, salary, payscale, designation, periodfrom, periodto)"
+                    + " VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11)", empId, serial, dr["Experience"], dr["SubjectsHandled"], dr["Remarks"],
+                    dr["TeachingExperience"], dr["ResearchExperience"], dr["salary"], dr["payscale"], dr["designation"], dr["periodfrom"], dr["periodto"]);
+            }
+            return "";
+        }
+
+        private static int NextSerial(string table, int employeeId)
+        {
+            return Convert.ToInt32(Fill("SELECT IFNULL(MAX(serialno), 0) + 1 FROM " + table + " WHERE EmployeeID = @p0", employeeId).Tables[0].Rows[0][0]);
+        }
+
+        public string UpdateEmployeeOtherDetails(int empId, string religion, int category, string appointment, string appointmentType, string facultyType, string payScale, string salaryMode, string bloodgroup, string emergencycontactno, int casteid)
+        {
+            Execute("UPDATE Employees SET Religion = @p1, CategoryId = @p2, Appointment = @p3, AppointmentType = @p4, FacultyType = @p5, Payscale = @p6, SalaryMode = @p7, bloodgroup = @p8,"
+                + " emergencyno = @p9, CasteId = @p10 WHERE EmployeeID = @p0", empId, religion, category, appointment, appointmentType, facultyType, payScale, salaryMode, bloodgroup, emergencycontactno, casteid);
+            return "";
+        }
+
+        /// <summary>
+        /// Serial 0 adds the members as new serial numbers; otherwise the row replaces that serial number.
+        /// </summary>
+        public string UpdateEmployeeFamilyDetails(int empid, DataTable dttbl, int serialno)
+        {
+            foreach (DataRow dr in dttbl.Rows)
+            {
+                int serial = serialno > 0 ? serialno : NextSerial("EmployeeFamily", empid);
+                Execute("REPLACE INTO EmployeeFamily (EmployeeID, serialno, membername, relation, age, insurancename, insuranceno, aadhar, dob) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8)",
+                    empid, serial, dr["membername"], dr["relation"].ToString(), dr["age"], dr["insurancename"], dr["insuranceno"], dr["aadhar"], dr["dob"]);
+            }
+            return "";
+        }
+
+        /// <summary>
+        /// The employee leaves the employee lists; the resignation date, when given, is kept.
+        /// </summary>
+        public string DeleteEmployee(int EmployeeId, string tType, string resignationDate)
+        {
+            int rows = Execute("UPDATE Employees SET Active = 0, ResignationDate = NULLIF(@p2, '') WHERE EmployeeID = @p0 AND EmployeeType = @p1", EmployeeId, tType, resignationDate);
+            return rows > 0 ? "Employee deleted" : "No such employee";
+        }
+
+        /// <summary>
+        /// Periods as dd/MM/yyyy.
+        /// </summary>
+        public DataTable GetEmployeeExperienceDetails(string employeecode)
+        {
+            return Fill("SELECT x.serialno, x.Remarks AS remarks, x.TeachingExperience, x.ResearchExperience, DATE_FORMAT(x.periodfrom, '%d/%m/%Y') AS periodfrom, DATE_FORMAT(x.periodto, '%d/%m/%Y') AS periodto,"
+                + " x.designation, x.SubjectsHandled, x.salary, x.payscale FROM EmployeeExperience x JOIN Employees e ON e.EmployeeID = x.EmployeeID WHERE e.EmployeeCode = @p0 ORDER BY x.serialno", employeecode).Tables[0];
+        }
+
+        public DataTable GetEmployeeFamilyDetails(string employeecode)
+        {
+            return Fill("SELECT f.serialno, f.membername, f.relation, CASE f.relation WHEN 'F' THEN 'Father' WHEN 'M' THEN 'Mother' WHEN 'H' THEN 'Husband' WHEN 'W' THEN 'Wife'"
+                + " WHEN 'S' THEN 'Son' WHEN 'D' THEN 'Daughter' ELSE 'Other' END AS relationname, DATE_FORMAT(f.dob, '%d/%m/%Y') AS dob, f.age, f.aadhar, f.insurancename, f.insuranceno"
+                + " FROM EmployeeFamily f JOIN Employees e ON e.EmployeeID = f.EmployeeID WHERE e.EmployeeCode = @p0 ORDER BY f.serialno", employeecode).Tables[0];
+        }
+
+        public string DeleteEmployeeExperience(int employeeid, int serialno)
+        {
+            Execute("DELETE FROM EmployeeExperience WHERE EmployeeID = @p0 AND serialno = @p1", employeeid, serialno);
+            return "";
+        }
+
+        public string DeleteEmployeeFamilyMember(int employeeid, int serialno)
+        {
+            Execute("DELETE FROM EmployeeFamily WHERE EmployeeID = @p0 AND serialno = @p1", employeeid, serialno);
+            return "";
+        }
+
+        #endregion Employee master
     }
 }

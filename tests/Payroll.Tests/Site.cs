@@ -15,6 +15,11 @@ namespace Payroll.Tests
         private static readonly HttpClient Http = new HttpClient();
         private static readonly JavaScriptSerializer Json = new JavaScriptSerializer();
 
+        public static HttpResponseMessage Post(string page, HttpContent content)
+        {
+            return Http.PostAsync(Root + "Employee/" + page, content).Result;
+        }
+
         public static string Get(string page)
         {
             return Http.GetStringAsync(Root + "Employee/" + page).Result;
@@ -60,7 +65,7 @@ namespace Payroll.Tests
         {
             int dept = Convert.ToInt32(Sql("INSERT INTO PayrollDepartments (DepartmentName) VALUES (@p0); SELECT LAST_INSERT_ID()", Unique("Dept")));
             int desig = Convert.ToInt32(Sql("INSERT INTO Designations (Designation) VALUES (@p0); SELECT LAST_INSERT_ID()", Unique("Desig")));
-            int emp = Convert.ToInt32(Sql("INSERT INTO Employees (EmployeeCode, EmployeeType, EmployeeName, DepartmentID, DesignationID, DOJ) VALUES (@p0, 'T', @p1, @p2, @p3, '2020-06-01'); SELECT LAST_INSERT_ID()",
+            int emp = Convert.ToInt32(Sql("INSERT INTO Employees (EmployeeCode, EmployeeType, EmployeeName, DepartmentID, DesignationID, DOB, DOJ) VALUES (@p0, 'T', @p1, @p2, @p3, '1990-01-01', '2020-06-01'); SELECT LAST_INSERT_ID()",
                 Unique("T"), Unique("Name"), dept, desig));
             return new int[] { dept, desig, emp };
         }

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="PhotoUpload.ashx.cs" Class="Employee_PhotoUpload" %>
