@@ -55,7 +55,7 @@ namespace Payroll.Tests
         public void OtherDetailsKeepCategoryAndCaste()
         {
             int[] ids = Site.Employee();
-            string code = (string)Site.Sql("SELECT EmployeeCode FROM Employees WHERE EmployeeID = @p0", ids[2]);
+            string code = Site.Code(ids[2]);
             int category = Convert.ToInt32(Site.Sql("INSERT INTO Castes (CasteName) VALUES (@p0); SELECT LAST_INSERT_ID()", Site.Unique("Cat")));
             int caste = Convert.ToInt32(Site.Sql("INSERT INTO Castes (CasteName, ParentId) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", Site.Unique("Caste"), category));
             Assert.Contains("<option value='" + caste + "'>", Site.Call("EmployeeMaster", "LoadCastes", category));

@@ -27,7 +27,7 @@ namespace Payroll.Tests
         public void IncrementsAreAddedEditedAndDeleted()
         {
             int[] ids = Site.Employee();
-            string code = (string)Site.Sql("SELECT EmployeeCode FROM Employees WHERE EmployeeID = @p0", ids[2]);
+            string code = Site.Code(ids[2]);
             Assert.Contains("id='tblemployee' name='" + ids[2] + "'", Site.Call("Employee_EmployeeIncrement", "ShowIncrementDetails", code, true, true, true));
 
             Site.Call("Employee_EmployeeIncrement", "SaveIncrement", 0, ids[2], "01/07/2025", 1200);

@@ -53,6 +53,11 @@ namespace Payroll.Tests
             }
         }
 
+        public static string Code(int employeeId)
+        {
+            return (string)Sql("SELECT EmployeeCode FROM Employees WHERE EmployeeID = @p0", employeeId);
+        }
+
         public static string Unique(string prefix)
         {
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
