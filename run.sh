@@ -29,8 +29,8 @@ mariadb -uroot payroll < src/App_Data/schema.sql
 
 dotnet build src/Payroll.csproj
 
-pkill -f fastcgi-mono-server4 || true
-[ -f /tmp/payroll-nginx.pid ] && kill "$(cat /tmp/payroll-nginx.pid)" 2>/dev/null || true
+pkill -f 'fastcgi-mono-server4|payroll-nginx/nginx.conf' || true
+while pgrep -f 'fastcgi-mono-server4|payroll-nginx/nginx.conf' >/dev/null; do sleep 0.5; done
 mkdir -p /tmp/payroll-nginx src/TempPhotos src/EmployeePhotos
 cat > /tmp/payroll-nginx/nginx.conf <<CONF
 daemon off;
