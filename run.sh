@@ -54,9 +54,15 @@ http {
     }
 }
 CONF
-MONO_IOMAP=all nohup fastcgi-mono-server4 --applications=/:$root --socket=tcp:127.0.0.1:9000 >/tmp/payroll-mono.log 2>&1 &
 nohup nginx -c /tmp/payroll-nginx/nginx.conf >/tmp/payroll-nginx/out.log 2>&1 &
-for i in $(seq 60); do curl -sf -o /dev/null http://127.0.0.1:8080/Employee/AllowanceHeads.aspx && break; sleep 1; done
+# Mono can't bind port 9000 again while the old server's connections linger: it is started until it stays.
+for i in $(seq 120); do
+    if ! pgrep -f fastcgi-mono-server4 >/dev/null; then
+        MONO_IOMAP=all nohup fastcgi-mono-server4 --applications=/:$root --socket=tcp:127.0.0.1:9000 >/tmp/payroll-mono.log 2>&1 &
+    fi
+    sleep 1
+    curl -sf -o /dev/null http://127.0.0.1:8080/Employee/AllowanceHeads.aspx && break
+done
 echo "site: http://127.0.0.1:8080/Employee/AllowanceHeads.aspx"
 
 if [ "$1" = test ]; then
