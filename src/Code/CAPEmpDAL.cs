@@ -158,11 +158,13 @@ namespace NsCAPDAL
         #region Employee allowances, deductions and relax days
 
         /// <summary>
-        /// The active employees of a department (0: all) who are teaching ('T') or not ('N').
+        /// The active employees of department @p0 (0: all) who are teaching ('T') or not ('N') by @p1.
         /// </summary>
+        private const string ListedEmployees = "SELECT EmployeeID FROM Employees WHERE Active = 1 AND EmployeeType = @p1 AND (@p0 = 0 OR DepartmentID = @p0)";
+
         public DataTable GetEmployeeList(int deptId, char TOrN)
         {
-            return Fill("SELECT EmployeeID AS EmployeeId, EmployeeCode, EmployeeName FROM Employees WHERE Active = 1 AND EmployeeType = @p1 AND (@p0 = 0 OR DepartmentID = @p0) ORDER BY EmployeeName", deptId, TOrN.ToString()).Tables[0];
+            return Fill("SELECT EmployeeID AS EmployeeId, EmployeeCode, EmployeeName FROM Employees WHERE EmployeeID IN (" + ListedEmployees + ") ORDER BY EmployeeName", deptId, TOrN.ToString()).Tables[0];
         }
 
         /// <summary>
@@ -194,10 +196,9 @@ namespace NsCAPDAL
         /// </summary>
         public DataSet GetDeductionHeadsByDept(int DeptId, string TorN)
         {
-            string employees = "SELECT EmployeeID FROM Employees WHERE Active = 1 AND EmployeeType = @p1 AND (@p0 = 0 OR DepartmentID = @p0)";
-            return Fill("SELECT EmployeeID AS EmployeeId, EmployeeCode, EmployeeName FROM Employees WHERE EmployeeID IN (" + employees + ") ORDER BY EmployeeCode;"
+            return Fill("SELECT EmployeeID AS EmployeeId, EmployeeCode, EmployeeName FROM Employees WHERE EmployeeID IN (" + ListedEmployees + ") ORDER BY EmployeeCode;"
                 + " SELECT DeductionId, DeductionHead, Type FROM DeductionHeads ORDER BY DeductionId;"
-                + " SELECT EmployeeId, DeductionId, Amount, `Percent` FROM EmployeeDeductions WHERE EmployeeId IN (" + employees + ");"
+                + " SELECT EmployeeId, DeductionId, Amount, `Percent` FROM EmployeeDeductions WHERE EmployeeId IN (" + ListedEmployees + ");"
                 + " SELECT DISTINCT DeductionId AS deductionid FROM EmployeeDeductions WHERE StartMonth IS NOT NULL", DeptId, TorN);
         }
 
@@ -229,7 +230,7 @@ namespace NsCAPDAL
         public DataTable GetEmployeesRelaxDaysByDepartment(int deptId, char TOrN)
         {
             return Fill("SELECT e.EmployeeID AS EmployeeId, e.EmployeeName, e.EmployeeCode, IFNULL(r.RelaxDays, 0) AS RelaxDays FROM Employees e LEFT JOIN EmployeeRelaxDays r ON r.EmployeeId = e.EmployeeID"
-                + " WHERE e.Active = 1 AND e.EmployeeType = @p1 AND (@p0 = 0 OR e.DepartmentID = @p0) ORDER BY e.EmployeeName", deptId, TOrN.ToString()).Tables[0];
+                + " WHERE e.EmployeeID IN (" + ListedEmployees + ") ORDER BY e.EmployeeName", deptId, TOrN.ToString()).Tables[0];
         }
 
         /// <summary>
