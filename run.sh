@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 root=$PWD/src
 
 need=""
-for p in mono-devel mono-fastcgi-server4 nginx-light mariadb-server; do
+for p in mono-devel mono-fastcgi-server4 nginx-light mariadb-server curl; do
     dpkg -s $p >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then
@@ -29,8 +29,13 @@ mariadb -uroot payroll < src/App_Data/schema.sql
 
 dotnet build src/Payroll.csproj
 
-pkill -f 'fastcgi-mono-server4|payroll-nginx/nginx.conf' || true
-while pgrep -f 'fastcgi-mono-server4|payroll-nginx/nginx.conf' >/dev/null; do sleep 0.5; done
+# The site's own processes only, by the pids their starts recorded.
+for f in /tmp/payroll-mono.pid /tmp/payroll-nginx.pid; do
+    pid=$(cat $f 2>/dev/null) || continue
+    kill $pid 2>/dev/null || true
+    while kill -0 $pid 2>/dev/null; do sleep 0.5; done
+    rm -f $f
+done
 mkdir -p /tmp/payroll-nginx src/TempPhotos src/EmployeePhotos
 cat > /tmp/payroll-nginx/nginx.conf <<CONF
 daemon off;
@@ -57,8 +62,9 @@ CONF
 nohup nginx -c /tmp/payroll-nginx/nginx.conf >/tmp/payroll-nginx/out.log 2>&1 &
 # Mono can't bind port 9000 again while the old server's connections linger: it is started until it stays.
 for i in $(seq 120); do
-    if ! pgrep -f fastcgi-mono-server4 >/dev/null; then
+    if ! kill -0 "$(cat /tmp/payroll-mono.pid 2>/dev/null)" 2>/dev/null; then
         MONO_IOMAP=all nohup fastcgi-mono-server4 --applications=/:$root --socket=tcp:127.0.0.1:9000 >/tmp/payroll-mono.log 2>&1 &
+        echo $! >/tmp/payroll-mono.pid
     fi
     sleep 1
     curl -sf -o /dev/null http://127.0.0.1:8080/Employee/AllowanceHeads.aspx && break

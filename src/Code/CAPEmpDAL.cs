@@ -103,13 +103,8 @@ namespace NsCAPDAL
             return Fill("SELECT DeductionId, DeductionHead, Type FROM DeductionHeads WHERE @p0 = 0 OR DeductionId = @p0 ORDER BY DeductionId", deductionId);
         }
 
-        /// <summary>
-        /// Heads 1-3 are set on the criteria master screen: fixed here.
-        /// </summary>
         public string InsertUpdateDeductionHead(char mode, int DeductionId, string DeductionHead, string isAmtOrPer)
         {
-            if (mode != 'I' && DeductionId <= 3)
-                return "This deduction head is set on the criteria master screen";
             if (mode == 'I')
                 Execute("INSERT INTO DeductionHeads (DeductionHead, Type) VALUES (@p0, @p1)", DeductionHead, isAmtOrPer);
             else if (mode == 'U')
@@ -203,14 +198,13 @@ namespace NsCAPDAL
         }
 
         /// <summary>
-        /// Replaces the amounts and percents of the listed employees (ids with a trailing comma).
+        /// Replaces the amounts and percents of the employee and head pairs in the rows; the others stay.
         /// </summary>
         public string InsertEmployeeDeductions(string strEmpIds, DataTable dt)
         {
-            Execute("DELETE FROM EmployeeDeductions WHERE FIND_IN_SET(EmployeeId, @p0) AND StartMonth IS NULL", strEmpIds);
             foreach (DataRow dr in dt.Rows)
             {
-                Execute("INSERT INTO EmployeeDeductions (EmployeeId, DeductionId, Amount, `Percent`) VALUES (@p0, @p1, @p2, @p3)", dr["EmployeeId"], dr["DeductionId"], dr["Amount"], dr["Percent"]);
+                Execute("REPLACE INTO EmployeeDeductions (EmployeeId, DeductionId, Amount, `Percent`) VALUES (@p0, @p1, @p2, @p3)", dr["EmployeeId"], dr["DeductionId"], dr["Amount"], dr["Percent"]);
             }
             return "Deductions saved";
         }

@@ -32,7 +32,9 @@ namespace Payroll.Tests
             int amountHead = Convert.ToInt32(Site.Sql("INSERT INTO DeductionHeads (DeductionHead, Type) VALUES (@p0, 'A'); SELECT LAST_INSERT_ID()", Site.Unique("Ded")));
             int percentHead = Convert.ToInt32(Site.Sql("INSERT INTO DeductionHeads (DeductionHead, Type) VALUES (@p0, 'P'); SELECT LAST_INSERT_ID()", Site.Unique("Ded")));
 
+            Site.Sql("INSERT INTO EmployeeDeductions (EmployeeId, DeductionId, Amount) VALUES (@p0, 1, 300)", ids[2]);
             Site.Call("Employee_EmployeeDeductions", "SaveEmpSalHeads", ids[2] + ",", amountHead + "," + percentHead + ",", "250,0,|", "0,7.5,|");
+            Assert.Equal(300.0, Site.Sql("SELECT Amount FROM EmployeeDeductions WHERE EmployeeId = @p0 AND DeductionId = 1", ids[2]));
             string grid = Site.Call("Employee_EmployeeDeductions", "ShowEmployees", ids[0], "T");
             Assert.Contains("id='Amount_" + amountHead + "_" + ids[2] + "' onclick=\"selectContent(this)\"   title='250'", grid);
             Assert.Contains("id='Percent_" + percentHead + "_" + ids[2] + "'    onclick=\"selectContent(this)\"   title='7.5'", grid);

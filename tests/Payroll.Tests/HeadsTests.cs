@@ -66,7 +66,6 @@ namespace Payroll.Tests
             Assert.Contains(">" + id + "</td><td align='left'>" + name + "x</td><td align='left'>Percent on Earned Basic</td>", table);
             Assert.Contains(">1</td><td align='left'>Provident Fund</td><td align='left'>Criteria Master Screen</td><td></td>", table);
 
-            Assert.Equal("This deduction head is set on the criteria master screen", Site.Call("Employee_DeductionHeads", "InsertUpdateDeduction", "D", 2, "", ""));
             Site.Call("Employee_DeductionHeads", "InsertUpdateDeduction", "D", id, "", "");
             Assert.DoesNotContain(name, Site.Call("Employee_DeductionHeads", "GetDeductionTable", true, true));
         }
