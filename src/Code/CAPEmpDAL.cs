@@ -250,11 +250,9 @@ namespace NsCAPDAL
         public string InsertUpdateLoan(int loanId, int empId, int loanAmt, float intrRate, string loanDate, string Purpose, int EMI, string recoFrom, int NoOfEMIs)
         {
             string values = "LoanAmount = @p2, InterestRate = @p3, LoanDate = @p4, LoanPurpose = @p5, EMI = @p6, RecoveryFrom = @p7, NoOfEMIs = @p8, PaySlipDate = STR_TO_DATE(CONCAT('1/', @p7), '%d/%m/%Y')";
-            if (loanId == 0)
-                Execute("INSERT INTO EmployeeLoans SET EmployeeId = @p1, " + values, loanId, empId, loanAmt, intrRate, loanDate, Purpose, EMI, recoFrom, NoOfEMIs);
-            else
-                Execute("UPDATE EmployeeLoans SET " + values + " WHERE LoanId = @p0", loanId, empId, loanAmt, intrRate, loanDate, Purpose, EMI, recoFrom, NoOfEMIs);
-            return loanId == 0 ? "Loan added" : "Loan updated";
+            string sql = loanId == 0 ? "INSERT INTO EmployeeLoans SET EmployeeId = @p1, " + values : "UPDATE EmployeeLoans SET " + values + " WHERE LoanId = @p0";
+            Execute(sql, loanId, empId, loanAmt, intrRate, loanDate, Purpose, EMI, recoFrom, NoOfEMIs);
+            return Saved(loanId == 0 ? 'I' : 'U', "Loan");
         }
 
         public DataTable GetLoansList(int empId)
@@ -279,17 +277,16 @@ namespace NsCAPDAL
         /// </summary>
         public string InsertUpdateEmployeeIncrement(int serialno, int employeeid, string monthyear, int amount)
         {
-            if (serialno == 0)
-                Execute("INSERT INTO EmployeeIncrements (EmployeeID, MonthAndYear, IncrementAmount) VALUES (@p1, @p2, @p3)", serialno, employeeid, monthyear, amount);
-            else
-                Execute("UPDATE EmployeeIncrements SET MonthAndYear = @p2, IncrementAmount = @p3 WHERE SerialNo = @p0 AND EmployeeID = @p1", serialno, employeeid, monthyear, amount);
-            return serialno == 0 ? "Increment added" : "Increment updated";
+            string sql = serialno == 0 ? "INSERT INTO EmployeeIncrements (EmployeeID, MonthAndYear, IncrementAmount) VALUES (@p1, @p2, @p3)"
+                : "UPDATE EmployeeIncrements SET MonthAndYear = @p2, IncrementAmount = @p3 WHERE SerialNo = @p0 AND EmployeeID = @p1";
+            Execute(sql, serialno, employeeid, monthyear, amount);
+            return Saved(serialno == 0 ? 'I' : 'U', "Increment");
         }
 
         public string DeleteEmployeeIncrement(int serialno)
         {
             Execute("DELETE FROM EmployeeIncrements WHERE SerialNo = @p0", serialno);
-            return "Increment deleted";
+            return Saved('D', "Increment");
         }
 
         #endregion Loans and increments
