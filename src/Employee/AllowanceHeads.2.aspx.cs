@@ -64,8 +64,6 @@ public partial class Employee_AllowanceHeads : System.Web.UI.Page
                             }
                             else
                             {
-                                sb.Append("<td ><span class='spanLink' id='delbutt' onclick='delClick(" + headid + ");' style='display:" + (AllowDelete ? "block" : "none") + "'>Delete</span></td>");
-                              
                                 sb.Append("<td >&nbsp;</td>");
                             }
                         sb.Append("</tr>");

@@ -70,7 +70,7 @@ public partial class Employee_DeductionHeads : System.Web.UI.Page
                         int deductionId = Convert.ToInt16(dtDedns.Rows[i]["DeductionId"].ToString());
                         sb.Append("<tr>");
                         sb.Append("<td style='display:none'>" + deductionId + "</td>");
-                        sb.Append("<td align='left'>" + dtDedns.Rows[i]["DeductionHead"].ToString() + "</td>");
+                        sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dtDedns.Rows[i]["DeductionHead"].ToString()) + "</td>");
                         string type = dtDedns.Rows[i]["Type"].ToString();
                         if (type == "P")
                         {

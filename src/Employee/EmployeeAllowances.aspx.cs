@@ -86,7 +86,7 @@ public class Employee_EmployeeAllowances : System.Web.UI.Page
             sb.Append("<table width='75%' class='gvStyle' id='tblallowances'><tr align='left' class='gvHeaderStyle'><td style='display:none'>AllowanceId</td><td style='width:5%'></td><td style='width:25%'>Allowance Type</td><td style='width:35%;align=:right'>Amount</td></tr>");
             foreach (DataRow dr in dt.Rows)
             {
-                sb.Append("<tr align='left'><td style='display:none'>" + dr["AllowanceId"].ToString() + "</td><td><input type='checkbox' id='cb1' onclick='change(this)'  /></td><td>" + dr["AllowanceName"].ToString() + "</td><td><input type='text' id='txt_" + dr["AllowanceId"].ToString() + "' disabled='true' style='text-align:right' /> </td></tr>");
+                sb.Append("<tr align='left'><td style='display:none'>" + dr["AllowanceId"].ToString() + "</td><td><input type='checkbox' id='cb1' onclick='change(this)'  /></td><td>" + HttpUtility.HtmlEncode(dr["AllowanceName"].ToString()) + "</td><td><input type='text' id='txt_" + dr["AllowanceId"].ToString() + "' disabled='true' style='text-align:right' /> </td></tr>");
             }
             sb.Append("<tr align='center'><td colspan='3' align='center'><input type='button' class='buttonStyle' value='save' disabled='disabled' id='btnsave'onclick='btnsaveonclick()'/>");               
             sb.Append("</table>");
@@ -109,7 +109,7 @@ public class Employee_EmployeeAllowances : System.Web.UI.Page
             sb.Append("<select size='8' id='list1' style='width:100%;' onchange='AllowancesByEmp()'>");
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                sb.Append("<option value=" + dt.Rows[i]["EmployeeId"].ToString() + "*" + dt.Rows[i]["EmployeeCode"].ToString() + ">" + dt.Rows[i]["EmployeeName"].ToString() + "</option>");
+                sb.Append("<option value='" + dt.Rows[i]["EmployeeId"].ToString() + "*" + HttpUtility.HtmlEncode(dt.Rows[i]["EmployeeCode"].ToString()) + "'>" + HttpUtility.HtmlEncode(dt.Rows[i]["EmployeeName"].ToString()) + "</option>");
             }
             sb.Append("</select>");
         }

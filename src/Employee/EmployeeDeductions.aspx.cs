@@ -88,7 +88,7 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
                         {
                             output.Append("<td title='" + dr["DeductionId"].ToString() + "' align='center'>");
                         }
-                        output.Append("<div style='padding:2px; width:100%'>" + dr["DeductionHead"].ToString() + "</div>");
+                        output.Append("<div style='padding:2px; width:100%'>" + HttpUtility.HtmlEncode(dr["DeductionHead"].ToString()) + "</div>");
                         output.Append("<div style='width:80%; padding:2px; border-top-style:solid;border-top-color:#cccccc; border-top-width:1px;'>");
                         if (dr["Type"].ToString() == "A")
                         {
@@ -113,11 +113,11 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
             int c = 1;
             foreach (DataRow dr in dtEmp.Rows)
             {
-                string empName = dr["EmployeeName"].ToString();
+                string empName = HttpUtility.HtmlEncode(dr["EmployeeName"].ToString());
                 output.Append("<tr align='left'>");
-                id = Convert.ToInt16(dr["EmployeeId"]);
+                id = Convert.ToInt32(dr["EmployeeId"]);
                 output.Append("<td align='center' style='display:none'><input type='checkbox' id='chk_" + c + "'  title='" + id + "' checked='checked' onclick='_onCheckSelect(this)'/></td>");
-                output.Append("<td>" + dr["EmployeeCode"].ToString() + "</td>");
+                output.Append("<td>" + HttpUtility.HtmlEncode(dr["EmployeeCode"].ToString()) + "</td>");
                 output.Append("<td><label>"+ empName +"</label></td>");
                 foreach (DataRow SaldedDr in dtSalHeads.Rows)
                 {
@@ -180,7 +180,7 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
     {
 
         DataTable dtEmpSalHeads = new DataTable();
-        dtEmpSalHeads.Columns.Add("EmployeeId", Type.GetType("System.Int16"));
+        dtEmpSalHeads.Columns.Add("EmployeeId", Type.GetType("System.Int32"));
         dtEmpSalHeads.Columns.Add("DeductionId", Type.GetType("System.Byte"));
         dtEmpSalHeads.Columns.Add("Amount", Type.GetType("System.Double"));
         dtEmpSalHeads.Columns.Add("Percent", Type.GetType("System.Decimal"));
@@ -237,18 +237,18 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
 
             dr["EmployeeId"] = empId;
             dr["DeductionID"] = int.Parse(deid[i]);
-            dr["Amount"] = int.Parse(amts[i]);
+            dr["Amount"] = double.Parse(amts[i]);
 
             if (sdts[i].ToString() != "0/0")
                 dr["StartMonth"] = sdts[i];
             else
-                dr["StartMonth"] = null;
+                dr["StartMonth"] = DBNull.Value;
 
 
             if (edts[i].ToString() != "0/0")
                 dr["EndMonth"] = edts[i];
             else
-                dr["EndMonth"] = null;
+                dr["EndMonth"] = DBNull.Value;
 
 
             empDeds.Rows.Add(dr);

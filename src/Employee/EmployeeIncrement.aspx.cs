@@ -28,9 +28,9 @@ public class Employee_EmployeeIncrement : System.Web.UI.Page
                 DataRow dr = dt.Rows[0];
 
                 output.Append("<table width='100%' cellpadding='2' cellspacing='0' id='tblemployee' name='" + dr["empid"].ToString() + "'>");
-                output.Append("<tr><td style='width:40%' align='right'>Name:</td><td align='left'>" + dr["empname"].ToString() + "</td></tr>");
-                output.Append("<tr><td align='right'>Department:</td><td align='left'>" + dr["department"].ToString() + "</td></tr>");
-                output.Append("<tr><td align='right'>Designation:</td><td align='left'>" + dr["designation"].ToString() + "</td></tr>");
+                output.Append("<tr><td style='width:40%' align='right'>Name:</td><td align='left'>" + HttpUtility.HtmlEncode(dr["empname"].ToString()) + "</td></tr>");
+                output.Append("<tr><td align='right'>Department:</td><td align='left'>" + HttpUtility.HtmlEncode(dr["department"].ToString()) + "</td></tr>");
+                output.Append("<tr><td align='right'>Designation:</td><td align='left'>" + HttpUtility.HtmlEncode(dr["designation"].ToString()) + "</td></tr>");
                 output.Append("<tr><td align='right'>Join date:</td><td align='left'>" + dr["doj"].ToString() + "</td></tr>");
                 
                 if (allownew)

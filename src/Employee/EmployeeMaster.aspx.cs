@@ -47,6 +47,7 @@ public partial class EmployeeMaster : System.Web.UI.Page
         //Register functions which are to called using Ajax 
         Ajax.Utility.RegisterTypeForAjax(typeof(EmployeeMaster));
         Ajax.Utility.RegisterTypeForAjax(typeof(AjaxGeneral));  
+        lblError.Text = string.Empty;
         if(!IsPostBack)
         {
             //To Fill Category 
@@ -257,7 +258,6 @@ public partial class EmployeeMaster : System.Web.UI.Page
                 lblError.Text = Expcetion.Message;
             }            
         }
-        lblError.Text = string.Empty;
     }
 
     #endregion Event Handling
@@ -360,28 +360,29 @@ public partial class EmployeeMaster : System.Web.UI.Page
         //Generating the file to respective path
         string status;
         status = GenerateThumbNail(strPhysicalPath,strThumbPath, System.Drawing.Imaging.ImageFormat.Jpeg);
-        return status;
+        return status == "" ? strImgName : status;
     }
     public string GenerateThumbNail(string sPhysicalPath, string sThumbNailFilePath, System.Drawing.Imaging.ImageFormat oFormat)
     {
         try
         {
-            System.Drawing.Image oldImage = System.Drawing.Image.FromFile(sPhysicalPath);
-
-            System.IO.Stream oStreamImage = new System.IO.MemoryStream();
-            oldImage.Save(oStreamImage, System.Drawing.Imaging.ImageFormat.Jpeg);
-            System.Drawing.Image objImage = System.Drawing.Image.FromStream(oStreamImage);
-
-            //Buffer image and write it to file stream
-            System.Drawing.Image thumbNailImg = new System.Drawing.Bitmap(ThumbNailSize.Width, ThumbNailSize.Height, objImage.PixelFormat);
-            System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(thumbNailImg);
-            g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
-            g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-            g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-            System.Drawing.Rectangle rect = new System.Drawing.Rectangle(0, 0, ThumbNailSize.Width, ThumbNailSize.Height);
-            g.DrawImage(objImage, rect);
-            thumbNailImg.Save(sThumbNailFilePath, oFormat);
-            oldImage.Dispose();
+            using (System.Drawing.Image oldImage = System.Drawing.Image.FromFile(sPhysicalPath))
+            using (System.IO.Stream oStreamImage = new System.IO.MemoryStream())
+            {
+                oldImage.Save(oStreamImage, System.Drawing.Imaging.ImageFormat.Jpeg);
+                //Buffer image and write it to file stream
+                using (System.Drawing.Image objImage = System.Drawing.Image.FromStream(oStreamImage))
+                using (System.Drawing.Image thumbNailImg = new System.Drawing.Bitmap(ThumbNailSize.Width, ThumbNailSize.Height, objImage.PixelFormat))
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(thumbNailImg))
+                {
+                    g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+                    g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                    g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                    System.Drawing.Rectangle rect = new System.Drawing.Rectangle(0, 0, ThumbNailSize.Width, ThumbNailSize.Height);
+                    g.DrawImage(objImage, rect);
+                    thumbNailImg.Save(sThumbNailFilePath, oFormat);
+                }
+            }
 
             return "";
         }

@@ -51,7 +51,7 @@ public partial class Employee_SalaryHeads : System.Web.UI.Page
 
             //get the employee id, desigid, headid, amount
             DataTable dtSalHd = new DataTable();
-            dtSalHd.Columns.Add("EmployeeId", System.Type.GetType("System.Int16"));
+            dtSalHd.Columns.Add("EmployeeId", System.Type.GetType("System.Int32"));
             dtSalHd.Columns.Add("SalaryHeadId", System.Type.GetType("System.Int16"));
             dtSalHd.Columns.Add("Amount", System.Type.GetType("System.Double"));
 
@@ -125,7 +125,7 @@ public partial class Employee_SalaryHeads : System.Web.UI.Page
                 {
                     sb.Append("<td><input type='checkbox' id='Hchk" + i + "' onclick=\"OnClickPOCheckBox(this," + i + ")\"" + (!AllowEdit ? "disabled='disabled'" : "") + "/></td>");
                 }
-                sb.Append("<td>" + dsSalHeads.Tables[0].Rows[i]["HeadName"].ToString() + "</td>");
+                sb.Append("<td>" + HttpUtility.HtmlEncode(dsSalHeads.Tables[0].Rows[i]["HeadName"].ToString()) + "</td>");
 
                 if (drs != null && drs.Length > 0)
                 {

@@ -32,7 +32,7 @@ public partial class Employee_frmRelaxDaysForSalDeduction : System.Web.UI.Page
             {
                 sb.Append("<tr>");
                 sb.Append("<td style='display:none;'><label>" + dr["EmployeeId"].ToString() + "</label></td>");
-                sb.Append("<td>&nbsp;" + dr["EmployeeName"].ToString() + " ( " + dr["EmployeeCode"].ToString() + " ) </td>");
+                sb.Append("<td>&nbsp;" + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) + " ( " + HttpUtility.HtmlEncode(dr["EmployeeCode"].ToString()) + " ) </td>");
                 sb.Append("<td align='right'><input type='text' id='txt_" + dr["EmployeeId"].ToString() + "'  value='" + dr["RelaxDays"].ToString() + "' onClick=\"SelectAll('txt_" + dr["EmployeeId"].ToString() + "');\" style='text-align:right;width:50px'/></td>");
                 sb.Append("</tr>");
             }
@@ -52,7 +52,7 @@ public partial class Employee_frmRelaxDaysForSalDeduction : System.Web.UI.Page
     public string SaveEmpRelaxDays(string strEmpIds, string strRelaxDays)
     {
         DataTable dtEmps = new DataTable();
-        dtEmps.Columns.Add("EmployeeId", System.Type.GetType("System.Int16"));
+        dtEmps.Columns.Add("EmployeeId", System.Type.GetType("System.Int32"));
         dtEmps.Columns.Add("RelaxDays", System.Type.GetType("System.Double"));
 
        string[] EmpIds = strEmpIds.Split(',');

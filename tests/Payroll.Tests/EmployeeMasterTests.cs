@@ -34,7 +34,7 @@ namespace Payroll.Tests
 
             string code = Site.Unique("T");
             string[] saved = Save(0, code, ids, "meena iyer").Split('~');
-            Assert.Equal(new[] { saved[0], "" }, saved);
+            Assert.Matches("^[0-9A-F]{40}\\.jpg\\?ver=\\d{14}$", saved[1]);
             page = Site.Get("EmployeeMaster.aspx?Empcode=" + code);
             Assert.Contains("value=\"" + saved[0] + "\"", page);
             Assert.Contains("value=\"MEENA IYER\"", page);
@@ -75,7 +75,7 @@ namespace Payroll.Tests
             Assert.Equal("No such employee", Site.Call("EmployeeMaster", "DeleteEmployee", ids[2], "N", ""));
             Assert.Equal("Employee deleted", Site.Call("EmployeeMaster", "DeleteEmployee", ids[2], "T", "30/11/2026"));
             Assert.Equal(new DateTime(2026, 11, 30), Site.Sql("SELECT ResignationDate FROM Employees WHERE EmployeeID = @p0", ids[2]));
-            Assert.DoesNotContain("value=" + ids[2] + "*", Site.Call("Employee_EmployeeAllowances", "getEmployees", ids[0], "T"));
+            Assert.DoesNotContain("value='" + ids[2] + "*", Site.Call("Employee_EmployeeAllowances", "getEmployees", ids[0], "T"));
             Assert.DoesNotContain("txt_" + ids[2], Site.Call("Employee_frmRelaxDaysForSalDeduction", "getEmployees", ids[0], "T"));
         }
     }

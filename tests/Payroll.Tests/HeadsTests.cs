@@ -16,8 +16,8 @@ namespace Payroll.Tests
             int id = Convert.ToInt32(Site.Sql("SELECT AllowanceId FROM Allowances WHERE AllowanceName = @p0", name));
             Assert.Contains(">" + id + "</td><td style='width:45%'>" + name + "<", Site.Call(Allowances, "GetAllowancesTable", true, true));
 
-            Site.Call(Allowances, "InsertUpdateAllowance", "U", id, name + "x");
-            Assert.Contains(name + "x", Site.Call(Allowances, "GetAllowancesTable", true, true));
+            Site.Call(Allowances, "InsertUpdateAllowance", "U", id, name + " & co");
+            Assert.Contains("<td style='width:45%'>" + name + " &amp; Co</td>", Site.Call(Allowances, "GetAllowancesTable", true, true));
             Site.Call(Allowances, "InsertUpdateAllowance", "D", id, "");
             Assert.DoesNotContain(name, Site.Call(Allowances, "GetAllowancesTable", true, true));
         }
@@ -61,9 +61,9 @@ namespace Payroll.Tests
             string name = Site.Unique("Ded");
             Site.Call("Employee_DeductionHeads", "InsertUpdateDeduction", "I", 0, name, "A");
             int id = Convert.ToInt32(Site.Sql("SELECT DeductionId FROM DeductionHeads WHERE DeductionHead = @p0", name));
-            Site.Call("Employee_DeductionHeads", "InsertUpdateDeduction", "U", id, name + "x", "P");
+            Site.Call("Employee_DeductionHeads", "InsertUpdateDeduction", "U", id, name + " & co", "P");
             string table = Site.Call("Employee_DeductionHeads", "GetDeductionTable", true, true);
-            Assert.Contains(">" + id + "</td><td align='left'>" + name + "x</td><td align='left'>Percent on Earned Basic</td>", table);
+            Assert.Contains(">" + id + "</td><td align='left'>" + name + " &amp; Co</td><td align='left'>Percent on Earned Basic</td>", table);
             Assert.Contains(">1</td><td align='left'>Provident Fund</td><td align='left'>Criteria Master Screen</td><td></td>", table);
 
             Site.Call("Employee_DeductionHeads", "InsertUpdateDeduction", "D", id, "", "");
@@ -93,9 +93,10 @@ namespace Payroll.Tests
         {
             int[] ids = Site.Employee();
             string name = Site.Unique("Sal");
-            Site.Call("Employee_SalaryHeadsMaster", "InsertUpdateSalaryHeads", "I", 0, name, "A");
-            int id = Convert.ToInt32(Site.Sql("SELECT HeadId FROM SalaryHeadsMaster WHERE HeadName = @p0", name));
+            Site.Call("Employee_SalaryHeadsMaster", "InsertUpdateSalaryHeads", "I", 0, name + " & co", "A");
+            int id = Convert.ToInt32(Site.Sql("SELECT HeadId FROM SalaryHeadsMaster WHERE HeadName = @p0", name + " & Co"));
             Site.Call("Employee_SalaryHeads", "InsertUpdatSalHd", ids[1], id + "~", "500~");
+            Assert.Contains("<td>" + name + " &amp; Co</td>", Site.Call("Employee_SalaryHeads", "loadTable", ids[1], true));
 
             Site.Call("Employee_SalaryHeads", "salHeadDelete", id);
             Assert.DoesNotContain(name, Site.Call("Employee_SalaryHeads", "loadTable", ids[1], true));

@@ -28,12 +28,14 @@ namespace Payroll.Tests
         {
             int[] ids = Site.Employee();
             string code = Site.Code(ids[2]);
-            Assert.Contains("id='tblemployee' name='" + ids[2] + "'", Site.Call("Employee_EmployeeIncrement", "ShowIncrementDetails", code, true, true, true));
+            string details = Site.Call("Employee_EmployeeIncrement", "ShowIncrementDetails", code, true, true, true);
+            Assert.Contains("id='tblemployee' name='" + ids[2] + "'", details);
+            Assert.Contains(" &amp; Sons</td>", details);
 
             Site.Call("Employee_EmployeeIncrement", "SaveIncrement", 0, ids[2], "01/07/2025", 1200);
             int serial = Convert.ToInt32(Site.Sql("SELECT SerialNo FROM EmployeeIncrements WHERE EmployeeID = @p0", ids[2]));
             Site.Call("Employee_EmployeeIncrement", "SaveIncrement", serial, ids[2], "01/08/2025", 1500);
-            string details = Site.Call("Employee_EmployeeIncrement", "ShowIncrementDetails", code, true, true, true);
+            details = Site.Call("Employee_EmployeeIncrement", "ShowIncrementDetails", code, true, true, true);
             Assert.Contains("<td align='center'>Aug, 2025</td><td align='right'>1500</td>", details);
             Assert.Contains("onIncrementDivClick(" + serial + ",this,8,2025,1)", details);
 

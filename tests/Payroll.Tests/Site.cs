@@ -64,14 +64,14 @@ namespace Payroll.Tests
         }
 
         /// <summary>
-        /// A new department, designation and active employee of type T; returns their ids.
+        /// A new department, designation and active employee of type T, named with an ampersand; returns their ids.
         /// </summary>
         public static int[] Employee()
         {
             int dept = Convert.ToInt32(Sql("INSERT INTO PayrollDepartments (DepartmentName) VALUES (@p0); SELECT LAST_INSERT_ID()", Unique("Dept")));
             int desig = Convert.ToInt32(Sql("INSERT INTO Designations (Designation) VALUES (@p0); SELECT LAST_INSERT_ID()", Unique("Desig")));
             int emp = Convert.ToInt32(Sql("INSERT INTO Employees (EmployeeCode, EmployeeType, EmployeeName, DepartmentID, DesignationID, DOB, DOJ) VALUES (@p0, 'T', @p1, @p2, @p3, '1990-01-01', '2020-06-01'); SELECT LAST_INSERT_ID()",
-                Unique("T"), Unique("Name"), dept, desig));
+                Unique("T"), Unique("Name") + " & Sons", dept, desig));
             return new int[] { dept, desig, emp };
         }
     }
