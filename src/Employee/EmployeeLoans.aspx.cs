@@ -1,73 +1,107 @@
 using System;
+using System.Data;
 using System.Web;
+using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using System.Data.SqlClient;
-
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Ajax;
+using NsCAPDAL;
+using System.Text;
+using NsCommonFunctions;
 public partial class EmployeeLoans : System.Web.UI.Page
 {
-    DataAccessClass DB = new DataAccessClass(System.Configuration.ConfigurationManager.AppSettings["connectionstring"]);
-    /// <summary>
-    /// Needs DB.DReader opened by ReturnDataReader just before; reads every remaining row.
-    /// </summary>
-    private void FillItems(ListItemCollection LIC, string[] DataFields, int TextFieldIndex, int ValueFieldIndex, string strSelectValue)
+    CAPEmpDAL empObj = new CAPEmpDAL();
+    protected void Page_Load(object sender, EventArgs e)
     {
-        LIC.Clear();
-        // This placeholder's value is its text, not the "0" set in the markup.
-        LIC.Add(new ListItem(strSelectValue));
-
-        while (DB.DReader.Read())
+       
+        Utility.RegisterTypeForAjax(typeof(EmployeeLoans));
+        // Lists are built once; view state carries them across postbacks.
+        if (!IsPostBack)
         {
-            if (DataFields.Length == 1)
+            FillMonths();
+            FillYears();
+            FillDepartments();
+            ddlDepartments.Items[0].Value = "0";
+
+            ddlDepartments.Attributes.Add("onchange", "getEmployee()");
+            HtmlGenericControl EmpBody = (HtmlGenericControl)Master.FindControl("EmpBody");
+            EmpBody.Attributes.Add("onload", "EmployeeLoanOnLoad()");
+           
+        }
+        
+    }
+    [AjaxMethod]
+    public string getEmployees(string TOrN,int deptVal)
+    {
+        StringBuilder sb = new StringBuilder();
+        DataTable dtEmps = new DataTable();
+        dtEmps=empObj.GetEmployeeList(deptVal,char.Parse(TOrN));
+        if (dtEmps.Rows.Count>0)
+        {
+            sb.Append("<select size='6' id='ddlEmp' style='width:100%;' onchange='enblSave()'>");
+            for (int i = 0; i < dtEmps.Rows.Count; i++)
             {
-                ListItem LI = new ListItem(DB.DReader[DataFields[0]].ToString());
-                LIC.Add(LI);
+                sb.Append("<option value='" + HtmlText(dtEmps.Rows[i]["EmployeeId"]) + "*" + HtmlText(dtEmps.Rows[i]["EmployeeCode"]) + "'>" + HtmlText(dtEmps.Rows[i]["EmployeeName"]) + "</option>");
+            }
+        sb.Append("</select>");
+        }
+        else
+            sb.Append("<p style='color:blue;font-weight:bold'>No Data Found to this Department</p>");
+        return sb.ToString();
+    }
+    [AjaxMethod]
+    public string insertUpdateLoan(int loanId,int empId,int loanAmt,string  intrRate,string loanDate,string Purpose,string EMI,string recoFrom,int NoOfEMIs)
+    {
+        string cnt="";
+       cnt = empObj.InsertUpdateLoan(loanId, empId, loanAmt, float.Parse(intrRate), General.DateConversion(loanDate), Purpose, Convert.ToInt32(float.Parse(EMI)), recoFrom, NoOfEMIs);
+        return cnt;
+    }
+    [AjaxMethod]
+    public string getLoans(int empId,bool AllowEdit)
+    {
+        StringBuilder sb = new StringBuilder();
+        DataTable dtLoans = new DataTable();
+        dtLoans = empObj.GetLoansList(empId);
+        if (dtLoans != null)
+        {
+            if (dtLoans.Rows.Count > 0)
+            {
+                sb.Append("<center><table class='gvStyle' border='0' style='width:80%' id='tblloans'>");
+                sb.Append("<tr class='gvHeaderStyle'><th style='width:10%;display:none'>Loan Id</th><th style='width:15%'>Loan Amount</th>");
+                sb.Append("<th style='width:15%'>Interest Rate</th><th style='width:25%'>Loan Date</th>");
+                sb.Append("<th style='width:45%'>Loan Purpose</th><th style='width:15%'>EMI</th>");
+                sb.Append("<th style='width:15%'>Recovery From</th><th style='width:15%'>No.Of EMIs</th>");
+                sb.Append("<th style='width:10%'>Modify</th></tr>");
+                for (int i = 0; i < dtLoans.Rows.Count; i++)
+                {
+                    sb.Append("<tr>" +
+                        "<td style='width:10%;display:none'>" + dtLoans.Rows[i]["LoanId"].ToString() + "</td>" +
+                        "<td style='width:15%'>" + dtLoans.Rows[i]["LoanAmount"].ToString() + "</td>" +
+                        "<td style='width:15%'>" + dtLoans.Rows[i]["InterestRate"].ToString() + "</td>" +
+                        "<td style='width:25%'>" + dtLoans.Rows[i]["LoanDate"].ToString() + "</td>" +
+                        "<td style='width:45%'>" + HtmlText(dtLoans.Rows[i]["LoanPurpose"]) + "</td>" +
+                        "<td style='width:15%'>" + dtLoans.Rows[i]["EMI"].ToString() + "</td>" +
+                        "<td style='width:15%'>" + HtmlText(dtLoans.Rows[i]["RecoveryFrom"]) + "</td>" +
+                        "<td style='width:15%'>" + dtLoans.Rows[i]["NoOfEMIs"].ToString() + "</td>" +
+                        "<td style='width:10%'><span class='spanLink' id='editbutt' onclick='editLoan(this)' style='display:" + (AllowEdit ? "block" : "none") + "'>Edit</span></td>" +
+                        "</tr>");
+                }
+                sb.Append("</table></center>");
             }
             else
             {
-                string[] FieldValues = new string[DataFields.Length];
-                for (int i = 0; i < DataFields.Length; i++)
-                {
-                    FieldValues[i] = DB.DReader[DataFields[i]].ToString();
-                }
-                string strValue = DB.DReader[DataFields[ValueFieldIndex]].ToString();
-                ListItem LI = new ListItem(FieldValues[TextFieldIndex], strValue);
-                LIC.Add(LI);
+                sb.Append("<p class='subMainHead' >Employee have no loans</p>");
             }
         }
+        else
+            sb.Append("<p style='color:maroon;font-weight=bold'>No Data Found</p>");
+        return sb.ToString();
     }
-    private void FillMonths()
-    {
-        DB.ReturnDataReader("Select MonthID, MonthName From Months");
-        FillItems(ddlMonth.Items, new string[] { "MonthID", "MonthName" }, 1, 0, "Select");
-    }
-    private void FillDepartments()
-    {
-        DB.ReturnDataReader("Select DepartmentID, DepartmentName From PayrollDepartments");
-        FillItems(ddlDepartments.Items, new string[] { "DepartmentID", "DepartmentName" }, 1, 0, "Select");
-    }
-    private void FillYears()
-    {
-        // With no loans yet, the years count down from the current one.
-        DB.ReturnDataReader("Select Max(Year(PaySlipDate)) From EmployeeLoans");
-        DB.DReader.Read();
-        int intCount = DB.DReader[0] == DBNull.Value ? General.ConvertUTCTimeToIndianTime().Year : Convert.ToInt32(DB.DReader[0]);
-        int i = 0;
-        ListItem liYear = new ListItem();
-        liYear.Value = "0";
-        liYear.Text = "Select";
-        // Items are appended without clearing, which is why this runs only on first load.
-        ddlYear.Items.Add(liYear);
-        // Adds five years counting down from the latest, e.g. a maximum of 10 gives 10, 9, 8, 7,
-        // 6.
-        for (i = 0; i <= 4; i++)
-        {
-            if (i == 0)
-                liYear = new ListItem();
-            liYear.Value = liYear.Text = intCount - i + "";
-            ddlYear.Items.Add(liYear);
-            liYear = new ListItem();
-        }
 
+    private static string HtmlText(object value)
+    {
+        return HttpUtility.HtmlEncode(Convert.ToString(value)).Replace("'", "&#39;");
     }
 }
