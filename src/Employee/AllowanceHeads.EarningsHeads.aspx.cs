@@ -36,8 +36,7 @@ public partial class Employee_AllowanceHeads : System.Web.UI.Page
         try
         {
             StringBuilder sb = new StringBuilder();
-            DataTable qrySalReader = new DataTable();
-            qrySalReader = dalEmpObj.GetSalaryHeadsMaster();
+            DataTable qrySalReader = dalEmpObj.GetSalaryHeadsMaster();
             if (qrySalReader != null)
             {
                 if (qrySalReader.Rows.Count > 0)

@@ -42,8 +42,7 @@ public partial class Employee_AllowanceHeads : System.Web.UI.Page
         try
         {
             StringBuilder sb = new StringBuilder();
-            DataTable dtAllow = new DataTable();
-            dtAllow = dalEmpObj.GetAllowances();
+            DataTable dtAllow = dalEmpObj.GetAllowances();
             if (dtAllow != null)
             {
                 if (dtAllow.Rows.Count > 0)

@@ -39,7 +39,7 @@ public class Employee_EmployeeAllowances : System.Web.UI.Page
             {
                 if (i > 0 && i < 10)
                 {
-                    ddlMonth.Items[i].Value = "0" + i.ToString();
+                    ddlMonth.Items[i].Value = "0" + i;
                 }
                 else
                 {
@@ -48,9 +48,7 @@ public class Employee_EmployeeAllowances : System.Web.UI.Page
             }
            
             //set year combobox
-            int year;
-            DateTime dtIndiaTime = General.ConvertUTCTimeToIndianTime();
-            year = dtIndiaTime.Year;
+            int year = General.ConvertUTCTimeToIndianTime().Year;
             ddlYear.Items.Add(new ListItem(year.ToString(), year.ToString().Substring(2,2)));
             year = year-1;
             ddlYear.Items.Add(new ListItem(year.ToString(), year.ToString().Substring(2, 2)));
@@ -59,8 +57,7 @@ public class Employee_EmployeeAllowances : System.Web.UI.Page
 
             
             //setting onload
-            HtmlGenericControl body;
-            body = (HtmlGenericControl)Master.FindControl("EmpBody");
+            HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("EmpBody");
             if (body != null)
             {
                 body.Attributes.Add("onload", "EmployeeAllowancesOnLoad();");
@@ -102,8 +99,7 @@ public class Employee_EmployeeAllowances : System.Web.UI.Page
     public string getEmployees(int deptId, string TOrN)
     {
         StringBuilder sb = new StringBuilder();
-        DataTable dt = new DataTable();
-        dt = emp.GetEmployeeList(deptId, char.Parse(TOrN));
+        DataTable dt = emp.GetEmployeeList(deptId, char.Parse(TOrN));
         if (dt.Rows.Count > 0)
         {
             sb.Append("<select size='8' id='list1' style='width:100%;' onchange='AllowancesByEmp()'>");
@@ -147,11 +143,8 @@ public class Employee_EmployeeAllowances : System.Web.UI.Page
     [AjaxMethod]
     public string btnsaveonclick(int empid, string monname, string allowanceids,string Amounts)
     {
-        string[] empallowanceids = new string[0];
-        string[] amounts=new string[0];
-
-        empallowanceids = allowanceids.Split(',');
-        amounts = Amounts.Split(',');
+        string[] empallowanceids = allowanceids.Split(',');
+        string[] amounts = Amounts.Split(',');
 
         dt = new DataTable();
         dt.Columns.Add("EmployeeID",typeof( long));

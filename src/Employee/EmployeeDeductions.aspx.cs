@@ -42,11 +42,8 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
     public string ShowEmployees(int DeptId, string TorN)
     {
         StringBuilder output = new StringBuilder();
-        StringBuilder tbl = new StringBuilder();
         CAPEmpDAL dal = new CAPEmpDAL();
-        DataSet dsSalHeads = null;
-
-        dsSalHeads = dal.GetDeductionHeadsByDept(DeptId,TorN);
+        DataSet dsSalHeads = dal.GetDeductionHeadsByDept(DeptId,TorN);
         if(dsSalHeads != null && dsSalHeads.Tables.Count >= 3)
         {
             DataTable dtEmp = dsSalHeads.Tables[0];
@@ -70,14 +67,12 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
             output.Append("<td style='width:30%'>Emp. Name</td>");
                         
             dtSalHeads.Columns.Add("flag", typeof(char));
-            int s;
-            DataRow[] res;
             foreach (DataRow dr in dtSalHeads.Rows)
             {
-                s = Convert.ToInt16(dr["DeductionId"]);
+                int s = Convert.ToInt16(dr["DeductionId"]);
                 if (s != 1 && s != 2 && s != 3)
                 {
-                    res = DtAllowances.Select("deductionid=" + s);
+                    DataRow[] res = DtAllowances.Select("deductionid=" + s);
                     if (res.Length == 0)
                     {
                         if (dr["DeductionId"].ToString() == "1" || dr["DeductionId"].ToString() == "2" || dr["DeductionId"].ToString() == "3")
@@ -107,15 +102,12 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
             output.Append("</tr>");
             dtSalHeads.AcceptChanges();
 
-            output.Append(tbl.ToString());
-
-            int id;
             int c = 1;
             foreach (DataRow dr in dtEmp.Rows)
             {
                 string empName = HttpUtility.HtmlEncode(dr["EmployeeName"].ToString());
                 output.Append("<tr align='left'>");
-                id = Convert.ToInt32(dr["EmployeeId"]);
+                int id = Convert.ToInt32(dr["EmployeeId"]);
                 output.Append("<td align='center' style='display:none'><input type='checkbox' id='chk_" + c + "'  title='" + id + "' checked='checked' onclick='_onCheckSelect(this)'/></td>");
                 output.Append("<td>" + HttpUtility.HtmlEncode(dr["EmployeeCode"].ToString()) + "</td>");
                 output.Append("<td><label>"+ empName +"</label></td>");
@@ -211,15 +203,10 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
     public string insertUpdateEmpDeds(string dedIds, int empId, string dedAmts, string startDts, string endDts)
     {
         string message = "";
-        string[] deid = new string[0];
-        string[] amts = new string[0];
-        string[] sdts = new string[0];
-        string[] edts = new string[0];
-
-        deid = dedIds.Split(',');
-        amts = dedAmts.Split(',');
-        sdts = startDts.Split(',');
-        edts = endDts.Split(',');
+        string[] deid = dedIds.Split(',');
+        string[] amts = dedAmts.Split(',');
+        string[] sdts = startDts.Split(',');
+        string[] edts = endDts.Split(',');
 
 
         DataTable empDeds = new DataTable();
@@ -239,13 +226,13 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
             dr["DeductionID"] = int.Parse(deid[i]);
             dr["Amount"] = double.Parse(amts[i]);
 
-            if (sdts[i].ToString() != "0/0")
+            if (sdts[i] != "0/0")
                 dr["StartMonth"] = sdts[i];
             else
                 dr["StartMonth"] = DBNull.Value;
 
 
-            if (edts[i].ToString() != "0/0")
+            if (edts[i] != "0/0")
                 dr["EndMonth"] = edts[i];
             else
                 dr["EndMonth"] = DBNull.Value;

@@ -36,8 +36,7 @@ public partial class EmployeeLoans : System.Web.UI.Page
     public string getEmployees(string TOrN,int deptVal)
     {
         StringBuilder sb = new StringBuilder();
-        DataTable dtEmps = new DataTable();
-        dtEmps=empObj.GetEmployeeList(deptVal,char.Parse(TOrN));
+        DataTable dtEmps = empObj.GetEmployeeList(deptVal,char.Parse(TOrN));
         if (dtEmps.Rows.Count>0)
         {
             sb.Append("<select size='6' id='ddlEmp' style='width:100%;' onchange='enblSave()'>");
@@ -62,8 +61,7 @@ public partial class EmployeeLoans : System.Web.UI.Page
     public string getLoans(int empId,bool AllowEdit)
     {
         StringBuilder sb = new StringBuilder();
-        DataTable dtLoans = new DataTable();
-        dtLoans = empObj.GetLoansList(empId);
+        DataTable dtLoans = empObj.GetLoansList(empId);
         if (dtLoans != null)
         {
             if (dtLoans.Rows.Count > 0)

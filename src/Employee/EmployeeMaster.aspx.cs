@@ -82,8 +82,7 @@ public partial class EmployeeMaster : System.Web.UI.Page
                     ddlMarDay.Items.Add(new ListItem(cnt.ToString().PadLeft(2, '0'), cnt.ToString().PadLeft(2, '0')));
                 }
                 //Bind Month
-                List<string> months = new List<string>();
-                months = General.MonthsList();
+                List<string> months = General.MonthsList();
                 ddlBdMonth.DataSource = months;
                 ddlBdMonth.DataBind();
                 for (int cnt = 1; cnt < ddlBdMonth.Items.Count; cnt++)
@@ -130,10 +129,9 @@ public partial class EmployeeMaster : System.Web.UI.Page
 
                 if (Request.QueryString["Empcode"] != null)
                 {
-                    DataSet dsEmpDetail = new DataSet();
                     try
                     {
-                        dsEmpDetail = Empadmobj.GetEmployeeDetails(System.Web.HttpUtility.HtmlDecode(Request.QueryString["Empcode"]));
+                        DataSet dsEmpDetail = Empadmobj.GetEmployeeDetails(System.Web.HttpUtility.HtmlDecode(Request.QueryString["Empcode"]));
                         if (dsEmpDetail !=null && dsEmpDetail.Tables[0].Rows.Count > 0)
                         {                            
                            DataRow drEmployeeDetail = dsEmpDetail.Tables[0].Rows[0];
@@ -168,8 +166,8 @@ public partial class EmployeeMaster : System.Web.UI.Page
                             ddlshift.SelectedIndex = ddlshift.Items.IndexOf(ddlshift.Items.FindByValue(drEmployeeDetail["shiftid"].ToString()));
                             string[] DOBList = drEmployeeDetail["DOB"].ToString().Split('/');
                             //Bind the Date of Birth values
-                            ddlBdDate.SelectedValue = (DOBList[0]);
-                            ddlBdMonth.SelectedValue = (DOBList[1]);
+                            ddlBdDate.SelectedValue = DOBList[0];
+                            ddlBdMonth.SelectedValue = DOBList[1];
                             ddlBdyear.SelectedIndex = ddlBdyear.Items.IndexOf(ddlBdyear.Items.FindByText(DOBList[2]));
                             string[] DOMList = drEmployeeDetail["DOM"].ToString().Split('/');
                             if (DOMList.Length == 2)
@@ -349,17 +347,12 @@ public partial class EmployeeMaster : System.Web.UI.Page
     }
     protected string UploadImages(string filePath, string strImgName)
     {
-        string strPhysicalPath, strThumbPath = "", strFileTobeDeleted;
-        strPhysicalPath = filePath;
-
-        strThumbPath = Server.MapPath("..\\EmployeePhotos\\" + strImgName);
+        string strThumbPath = Server.MapPath("..\\EmployeePhotos\\" + strImgName);
         
         //Deleting already existing file
-        strFileTobeDeleted = strThumbPath;             
-        DeleteTempImage(strFileTobeDeleted);
+        DeleteTempImage(strThumbPath);
         //Generating the file to respective path
-        string status;
-        status = GenerateThumbNail(strPhysicalPath,strThumbPath, System.Drawing.Imaging.ImageFormat.Jpeg);
+        string status = GenerateThumbNail(filePath, strThumbPath, System.Drawing.Imaging.ImageFormat.Jpeg);
         return status == "" ? strImgName : status;
     }
     public string GenerateThumbNail(string sPhysicalPath, string sThumbNailFilePath, System.Drawing.Imaging.ImageFormat oFormat)

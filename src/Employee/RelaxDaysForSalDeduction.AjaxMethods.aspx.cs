@@ -16,9 +16,8 @@ public partial class Employee_frmRelaxDaysForSalDeduction : System.Web.UI.Page
     public string getEmployees(int deptId,string TOrN)
     {
         StringBuilder sb = new StringBuilder();
-        DataTable dtEmps = new DataTable();
         CAPEmpDAL dalObj = new CAPEmpDAL();
-        dtEmps = dalObj.GetEmployeesRelaxDaysByDepartment(deptId, char.Parse(TOrN));
+        DataTable dtEmps = dalObj.GetEmployeesRelaxDaysByDepartment(deptId, char.Parse(TOrN));
         if (dtEmps != null && dtEmps.Rows.Count > 0)
         {
             sb.Append("<table width='100%' class='popupTable' cellpadding='2' cellspacing='0' id='tblEmployees'>");
@@ -57,10 +56,9 @@ public partial class Employee_frmRelaxDaysForSalDeduction : System.Web.UI.Page
 
        string[] EmpIds = strEmpIds.Split(',');
        string[] RelaxDays = strRelaxDays.Split(',');
-        DataRow dr = null;
        for (int i = 0; i < EmpIds.Length; i++)
        {
-            dr = dtEmps.NewRow();
+            DataRow dr = dtEmps.NewRow();
             dr["EmployeeId"] = EmpIds[i];
             dr["RelaxDays"] = RelaxDays[i];
             dtEmps.Rows.Add(dr);

@@ -38,9 +38,7 @@ public partial class Employee_SalaryHeads : System.Web.UI.Page
     {
         try
         {
-            string result;
-
-            result = "";
+            string result = "";
             CAPEmpDAL dalEmpObj = new CAPEmpDAL();
             //fetch all the employees who are under this desigid
             DataTable dtEmps = dalEmpObj.getEmployeesByDesignation(DesigId);
@@ -66,16 +64,16 @@ public partial class Employee_SalaryHeads : System.Web.UI.Page
             for (int i = 0; i < HeadIds.Length; i++)
             {
                 DataRow drhd = dtHds.NewRow();
-                drhd["HeadId"] = HeadIds[i].ToString();
+                drhd["HeadId"] = HeadIds[i];
                 drhd["DesignationID"] = DesigId;
-                drhd["Amount"] = HeadAmounts[i].ToString();
+                drhd["Amount"] = HeadAmounts[i];
 
                 foreach (DataRow dremps in dtEmps.Rows)
                 {
                     DataRow dr = dtSalHd.NewRow();
                     dr["EmployeeId"] = dremps["EmployeeId"].ToString();
-                    dr["SalaryHeadId"] = HeadIds[i].ToString();
-                    dr["Amount"] = HeadAmounts[i].ToString();
+                    dr["SalaryHeadId"] = HeadIds[i];
+                    dr["Amount"] = HeadAmounts[i];
                     dtSalHd.Rows.Add(dr);
                 }
                 dtHds.Rows.Add(drhd);
@@ -95,8 +93,7 @@ public partial class Employee_SalaryHeads : System.Web.UI.Page
     [AjaxMethod()]
     public string loadTable(int desigId,bool AllowEdit)
     {
-        DataSet dsSalHeads = new DataSet();
-        dsSalHeads = empobj.GetSalaryHeads(desigId);
+        DataSet dsSalHeads = empobj.GetSalaryHeads(desigId);
 
         StringBuilder sb = new StringBuilder();
 

@@ -45,8 +45,7 @@ public partial class Employee_SalaryHeadsMaster : System.Web.UI.Page
         try
         {
             StringBuilder sb = new StringBuilder();
-            DataTable qrySalReader = new DataTable();
-            qrySalReader = dalEmpObj.GetSalaryHeadsMaster();
+            DataTable qrySalReader = dalEmpObj.GetSalaryHeadsMaster();
             if (qrySalReader != null)
             {
                 if (qrySalReader.Rows.Count > 0)
