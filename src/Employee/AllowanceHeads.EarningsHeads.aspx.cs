@@ -36,10 +36,10 @@ public partial class Employee_AllowanceHeads : System.Web.UI.Page
         try
         {
             StringBuilder sb = new StringBuilder();
-            DataTable qrySalReader = dalEmpObj.GetSalaryHeadsMaster();
-            if (qrySalReader != null)
+            DataTable dtSalHeads = dalEmpObj.GetSalaryHeadsMaster();
+            if (dtSalHeads != null)
             {
-                if (qrySalReader.Rows.Count > 0)
+                if (dtSalHeads.Rows.Count > 0)
                 {
                     sb.Append("<table class='popupTable' cellpadding='2' id='tblHeads' cellspacing='0' style='width:80%;'>");
                     sb.Append("<tr class='gvHeaderStyle'>");
@@ -48,16 +48,16 @@ public partial class Employee_AllowanceHeads : System.Web.UI.Page
                     sb.Append("<th >Modify</th>");
                     sb.Append("<th >Delete</th>");
                     sb.Append("</tr>");
-                    for (int i = 0; i < qrySalReader.Rows.Count; i++)
+                    for (int i = 0; i < dtSalHeads.Rows.Count; i++)
                     {
-                        int headid = Convert.ToInt16(qrySalReader.Rows[i]["HeadId"]);
-                        sb.Append("<tr name='" + headid + "' title='" + HtmlText(qrySalReader.Rows[i]["HeadName"]) + "'>");
-                        sb.Append("<td align='left'>" + HtmlText(qrySalReader.Rows[i]["HeadName"]) + "</td>");
-                        string Amt = qrySalReader.Rows[i]["Type"].ToString()=="P"?"Percent on Basic":"Amount";
+                        int headid = Convert.ToInt16(dtSalHeads.Rows[i]["HeadId"]);
+                        sb.Append("<tr name='" + headid + "' title='" + HtmlText(dtSalHeads.Rows[i]["HeadName"]) + "'>");
+                        sb.Append("<td align='left'>" + HtmlText(dtSalHeads.Rows[i]["HeadName"]) + "</td>");
+                        string Amt = dtSalHeads.Rows[i]["Type"].ToString()=="P"?"Percent on Basic":"Amount";
                         sb.Append("<td align='left' name='" + Amt.Substring(0,1).ToUpper() + "'>" + Amt + "</td>");
                       
                             sb.Append("<td ><span class='spanLink' id='editbutt' onclick=\"editButtClick(this)\" style='display:" + (AllowEdit ? "block" : "none") + "'>Edit</span></td>");
-                            if (qrySalReader.Rows.Count > 1)
+                            if (dtSalHeads.Rows.Count > 1)
                             {
                                 sb.Append("<td ><span class='spanLink' id='delbutt' onclick='delClick(" + headid + ");' style='display:" + (AllowDelete ? "block" : "none") + "'>Delete</span></td>");
                             }

@@ -49,7 +49,7 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
             DataTable dtEmp = dsSalHeads.Tables[0];
             DataTable dtSalHeads = dsSalHeads.Tables[1];
             DataTable dtEmpSalHeads = dsSalHeads.Tables[2];
-            DataTable DtAllowances = dsSalHeads.Tables[3];
+            DataTable dtRangedHeads = dsSalHeads.Tables[3];
             if(dtEmp.Rows.Count == 0)
             {
                 return output.Append("<span class='style24'>No employees</span>").ToString();
@@ -72,7 +72,7 @@ public class Employee_EmployeeDeductions : System.Web.UI.Page
                 int s = Convert.ToInt16(dr["DeductionId"]);
                 if (s != 1 && s != 2 && s != 3)
                 {
-                    DataRow[] res = DtAllowances.Select("deductionid=" + s);
+                    DataRow[] res = dtRangedHeads.Select("deductionid=" + s);
                     if (res.Length == 0)
                     {
                         if (dr["DeductionId"].ToString() == "1" || dr["DeductionId"].ToString() == "2" || dr["DeductionId"].ToString() == "3")
