@@ -52,11 +52,9 @@ public class Employee_EmployeeIncrement : System.Web.UI.Page
                     output.Append("<td></td>");
                     output.Append("</tr>");
                     int slnum = 1;
-                    DateTime date;
-
                     foreach (DataRow incdr in dra)
                     {
-                        date = Convert.ToDateTime(incdr["monthandyear"]);
+                        DateTime date = Convert.ToDateTime(incdr["monthandyear"]);
                         output.Append("<tr>");
                         output.Append("<td align='center'>" + slnum + "</td>");
                         output.Append("<td align='center'>" + date.ToString("MMM, yyyy") + "</td>");

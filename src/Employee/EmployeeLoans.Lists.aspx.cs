@@ -58,8 +58,7 @@ public partial class EmployeeLoans : System.Web.UI.Page
         liYear.Text = "Select";
         // Items are appended without clearing, which is why this runs only on first load.
         ddlYear.Items.Add(liYear);
-        // Adds five years counting down from the latest, e.g. a maximum of 10 gives 10, 9, 8, 7,
-        // 6.
+        // Adds five years counting down from the latest, e.g. a maximum of 10 gives 10, 9, 8, 7, 6.
         for (i = 0; i <= 4; i++)
         {
             if (i == 0)

@@ -540,10 +540,9 @@ public partial class EmployeeMaster : System.Web.UI.Page
         if (dtQual != "")
         {
             string[] arrRow = dtQual.Split('~');
-            string[] arrCol;
             for (int n = 0; n < arrRow.Length-1; n++)
             {
-                 arrCol = arrRow[n].Split('/');
+                string[] arrCol = arrRow[n].Split('/');
                 DataRow drtmp = dtQualifi.NewRow();
                 drtmp["SlNo"] = int.Parse(arrCol[0]);
                 drtmp["EmployeeID"] = EID;

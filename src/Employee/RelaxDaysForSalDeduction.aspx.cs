@@ -18,8 +18,7 @@ public partial class Employee_frmRelaxDaysForSalDeduction : System.Web.UI.Page
     /// </summary>
     private void FillItems(ListItemCollection LIC, string[] DataFields, int TextFieldIndex, int ValueFieldIndex, string strSelectValue)
     {
-        // Clearing drops the markup's "Select" item; the new placeholder's value is its text, not
-        // "0".
+        // Clearing drops the markup's "Select" item; the new placeholder's value is its text, not "0".
         LIC.Clear();
         LIC.Add(new ListItem(strSelectValue));
 
