@@ -31,6 +31,14 @@ public class General
         return months;
     }
 
+    /// <summary>
+    /// The value as HTML text that may also stand in a quoted attribute.
+    /// </summary>
+    public static string HtmlText(object value)
+    {
+        return HttpUtility.HtmlEncode(Convert.ToString(value)).Replace("'", "&#39;");
+    }
+
     public static DateTime ConvertUTCTimeToIndianTime()
     {
         return DateTime.UtcNow.AddMinutes(330);

@@ -51,8 +51,8 @@ public partial class Employee_AllowanceHeads : System.Web.UI.Page
                     for (int i = 0; i < dtSalHeads.Rows.Count; i++)
                     {
                         int headid = Convert.ToInt16(dtSalHeads.Rows[i]["HeadId"]);
-                        sb.Append("<tr name='" + headid + "' title='" + HtmlText(dtSalHeads.Rows[i]["HeadName"]) + "'>");
-                        sb.Append("<td align='left'>" + HtmlText(dtSalHeads.Rows[i]["HeadName"]) + "</td>");
+                        sb.Append("<tr name='" + headid + "' title='" + General.HtmlText(dtSalHeads.Rows[i]["HeadName"]) + "'>");
+                        sb.Append("<td align='left'>" + General.HtmlText(dtSalHeads.Rows[i]["HeadName"]) + "</td>");
                         string Amt = dtSalHeads.Rows[i]["Type"].ToString()=="P"?"Percent on Basic":"Amount";
                         sb.Append("<td align='left' name='" + Amt.Substring(0,1).ToUpper() + "'>" + Amt + "</td>");
                       
@@ -84,11 +84,6 @@ public partial class Employee_AllowanceHeads : System.Web.UI.Page
         {
             return err.Message;
         }
-    }
-
-    private static string HtmlText(object value)
-    {
-        return HttpUtility.HtmlEncode(Convert.ToString(value)).Replace("'", "&#39;");
     }
 
 }

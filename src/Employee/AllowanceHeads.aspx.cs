@@ -53,7 +53,7 @@ public partial class Employee_AllowanceHeads : System.Web.UI.Page
                     for (int j = 0; j < dtAllow.Rows.Count; j++)
                     {
                         sb.Append("<tr><td style='width:15%;display:none'>" + dtAllow.Rows[j]["AllowanceId"].ToString() + "</td>");
-                        sb.Append("<td style='width:45%'>" + HtmlText(dtAllow.Rows[j]["AllowanceName"]) + "</td>");
+                        sb.Append("<td style='width:45%'>" + General.HtmlText(dtAllow.Rows[j]["AllowanceName"]) + "</td>");
                         sb.Append("<td style='width:10%'><span class='spanLink' id='editbutt' onclick='editButtClick(this);' style='display:"+(AllowEdit?"block":"none")+"'>Edit</span></td>");
                         sb.Append("<td style='width:20%'><span class='spanLink' id='delbutt' onclick='delClick(this);' style='display:"+(AllowDelete?"block":"none")+"'>Delete</span></td></tr>");
                     }

@@ -42,7 +42,7 @@ public partial class EmployeeLoans : System.Web.UI.Page
             sb.Append("<select size='6' id='ddlEmp' style='width:100%;' onchange='enblSave()'>");
             for (int i = 0; i < dtEmps.Rows.Count; i++)
             {
-                sb.Append("<option value='" + HtmlText(dtEmps.Rows[i]["EmployeeId"]) + "*" + HtmlText(dtEmps.Rows[i]["EmployeeCode"]) + "'>" + HtmlText(dtEmps.Rows[i]["EmployeeName"]) + "</option>");
+                sb.Append("<option value='" + General.HtmlText(dtEmps.Rows[i]["EmployeeId"]) + "*" + General.HtmlText(dtEmps.Rows[i]["EmployeeCode"]) + "'>" + General.HtmlText(dtEmps.Rows[i]["EmployeeName"]) + "</option>");
             }
         sb.Append("</select>");
         }
@@ -79,9 +79,9 @@ public partial class EmployeeLoans : System.Web.UI.Page
                         "<td style='width:15%'>" + dtLoans.Rows[i]["LoanAmount"].ToString() + "</td>" +
                         "<td style='width:15%'>" + dtLoans.Rows[i]["InterestRate"].ToString() + "</td>" +
                         "<td style='width:25%'>" + dtLoans.Rows[i]["LoanDate"].ToString() + "</td>" +
-                        "<td style='width:45%'>" + HtmlText(dtLoans.Rows[i]["LoanPurpose"]) + "</td>" +
+                        "<td style='width:45%'>" + General.HtmlText(dtLoans.Rows[i]["LoanPurpose"]) + "</td>" +
                         "<td style='width:15%'>" + dtLoans.Rows[i]["EMI"].ToString() + "</td>" +
-                        "<td style='width:15%'>" + HtmlText(dtLoans.Rows[i]["RecoveryFrom"]) + "</td>" +
+                        "<td style='width:15%'>" + General.HtmlText(dtLoans.Rows[i]["RecoveryFrom"]) + "</td>" +
                         "<td style='width:15%'>" + dtLoans.Rows[i]["NoOfEMIs"].ToString() + "</td>" +
                         "<td style='width:10%'><span class='spanLink' id='editbutt' onclick='editLoan(this)' style='display:" + (AllowEdit ? "block" : "none") + "'>Edit</span></td>" +
                         "</tr>");
@@ -96,10 +96,5 @@ public partial class EmployeeLoans : System.Web.UI.Page
         else
             sb.Append("<p style='color:maroon;font-weight=bold'>No Data Found</p>");
         return sb.ToString();
-    }
-
-    private static string HtmlText(object value)
-    {
-        return HttpUtility.HtmlEncode(Convert.ToString(value)).Replace("'", "&#39;");
     }
 }
